@@ -1,0 +1,110 @@
+using System.Data.Common;
+using System.Security;
+using System.Security.Permissions;
+using DataResource;
+
+namespace DataResourceProvider
+{
+    /// <summary>
+    /// CreateParameter(key, val), CreateConnection and CreateDataAdapter(command) return null. The
+    /// DbProviderFactory members forward to _dbProviderFactory.
+    /// </summary>
+    public class MySqlProvider : DbProvider
+    {
+        private readonly DbProviderFactory _dbProviderFactory;
+
+
+        public MySqlProvider(string connecitonString)
+            : base(connecitonString)
+        {
+
+        }
+
+        /// <summary>
+        /// CreateConnectionString takes dbName before port, so the arguments are reordered here to
+        /// match it.
+        /// </summary>
+        public MySqlProvider(string address, string port, string dbName, string userId, string password)
+            : this(CreateConnectionString(address, dbName, port, userId, password))
+        {
+        }
+
+        /// <summary>
+        /// Placeholder {4} is the port. ("h", "db", "3306", "u", "p") gives
+        /// "Server=h;Port=3306;Database=db;Uid=u;Pwd=p;". Values are inserted as given, without
+        /// quoting.
+        /// </summary>
+        private static string CreateConnectionString(string address, string dbName, string port, string userId, string password)
+        {
+            string connectionString;
+            const string connectionStringFormat = "Server={0};Port={4};Database={1};Uid={2};Pwd={3};";
+            connectionString = string.Format(connectionStringFormat, address, dbName, userId, password, port);
+            return connectionString;
+        }
+
+        /// <summary>
+        /// Always returns null, so this provider hands out no parameter for a key and value.
+        /// </summary>
+        public override DbParameter CreateParameter(string key, object val)
+        {
+            return null;
+        }
+
+        public override DbConnection CreateConnection()
+        {
+            return null;
+        }
+
+        public override DataAdapter CreateDataAdapter(DbCommand command)
+        {
+            return null;
+        }
+
+        #region DbProviderFactory Members
+
+        public override bool CanCreateDataSourceEnumerator
+        {
+            get
+            {
+                return _dbProviderFactory.CanCreateDataSourceEnumerator;
+            }
+        }
+
+        public override DbCommand CreateCommand()
+        {
+            return _dbProviderFactory.CreateCommand();
+        }
+
+        public override DbCommandBuilder CreateCommandBuilder()
+        {
+            return _dbProviderFactory.CreateCommandBuilder();
+        }
+
+        public override DbConnectionStringBuilder CreateConnectionStringBuilder()
+        {
+            return _dbProviderFactory.CreateConnectionStringBuilder();
+        }
+
+        public override DbDataAdapter CreateDataAdapter()
+        {
+            return _dbProviderFactory.CreateDataAdapter();
+        }
+
+        public override DbDataSourceEnumerator CreateDataSourceEnumerator()
+        {
+            return _dbProviderFactory.CreateDataSourceEnumerator();
+        }
+
+        public override DbParameter CreateParameter()
+        {
+            return _dbProviderFactory.CreateParameter();
+        }
+
+        public override CodeAccessPermission CreatePermission(PermissionState state)
+        {
+            return _dbProviderFactory.CreatePermission(state);
+        }
+
+        #endregion
+    }
+}

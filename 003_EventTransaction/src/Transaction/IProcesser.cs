@@ -1,0 +1,9 @@
+namespace Transaction
+{
+    public interface IProcesser
+    {
+        string Start(int channel, string database);
+        string Stop();
+        void ConnectionString(string connString);
+    }
+}
