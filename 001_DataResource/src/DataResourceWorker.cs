@@ -359,7 +359,7 @@ namespace DataResource
 
         private void ExcuteSQLite(string sql, Dictionary<string, string> parameters = null)
         {
-            using (var connection = ConnectionSQLite)
+            var connection = ConnectionSQLite;
             {
                 connection.Open();
                 var queryCommand = connection.CreateCommand();
@@ -367,7 +367,7 @@ namespace DataResource
                 {
                     foreach (var paramater in parameters)
                     {
-                        queryCommand.Parameters.Add(new SQLiteParameter(paramater.Key.ToLower(), paramater.Value));
+                        queryCommand.Parameters.Add(new SQLiteParameter(paramater.Key, paramater.Value));
                     }
                 }
                 queryCommand.CommandText = sql;
@@ -379,14 +379,14 @@ namespace DataResource
         private DataTable QuerySQLite(string sql, Dictionary<string, string> parameters = null)
         {
             _result = new DataTable();
-            using (var connection = ConnectionSQLite)
+            var connection = ConnectionSQLite;
             {
                 var queryCommand = connection.CreateCommand();
                 if (parameters != null)
                 {
                     foreach (var paramater in parameters)
                     {
-                        queryCommand.Parameters.Add(new SQLiteParameter(paramater.Key.ToLower(), paramater.Value));
+                        queryCommand.Parameters.Add(new SQLiteParameter(paramater.Key, paramater.Value));
                     }
                 }
                 queryCommand.CommandText = sql;
@@ -409,7 +409,7 @@ namespace DataResource
      
                 default: return QueryByDuration(sql, Convert.ToDouble(startTime), Convert.ToDouble(endTime), tables,parameters, orderBy, groupBy, columns);
 
-                case DatabaseType.SQLite: return QuerySQLite(sql, parameters);
+                case DatabaseType.SQLite: return QuerySQLite(sql.Replace("[TABLE_DATABASE]", string.Empty).Replace("[TABLE_MARK]", string.Empty).Replace("WITH (NOLOCK)", string.Empty), parameters);
             }
         }
 

@@ -4,20 +4,6 @@ using DataResource;
 namespace DataResourceProvider
 {
     /// <summary>
-    /// Backed by ushort, so the members take the values 0 through 6 in the order they are declared.
-    /// </summary>
-    public enum DatabaseStructure : ushort
-    {
-        ReportDailyExceptionByRegister,
-        Transaction,
-        TransactionException,
-        TransactionItem,
-        TransactionLog,
-        TransactionParsedLog,
-        TransactionTag
-    }
-
-    /// <summary>
     /// Each XML-returning method answers with a Result element whose status attribute holds 200 on
     /// success or a 5xx code on failure.
     /// </summary>

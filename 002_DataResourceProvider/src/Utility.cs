@@ -1,7 +1,8 @@
 using System;
+using System.Text;
 using System.Text.RegularExpressions;
 
-namespace DataResourceProvider
+namespace DataResource
 {
     /// <summary>
     /// 共用工具
@@ -31,6 +32,22 @@ namespace DataResourceProvider
         {
             // Regex.Escape targets regex syntax; the extra step adds a backslash before % as well.
             return Regex.Escape(word).Replace("%", "\\%");
+        }
+
+        /// <summary>
+        /// 文字轉為 UTF-8 的 Base64 字串
+        /// </summary>
+        public static string ToBase64String(string text)
+        {
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes(text));
+        }
+
+        /// <summary>
+        /// Base64 字串還原為文字
+        /// </summary>
+        public static string FromBase64String(string base64)
+        {
+            return Encoding.UTF8.GetString(Convert.FromBase64String(base64));
         }
     }
 }

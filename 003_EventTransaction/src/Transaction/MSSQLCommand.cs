@@ -29,7 +29,7 @@ namespace Transaction
             "Data Source=(local)\\PTSEXPRESS;Initial Catalog=PTS_SelectedCase;User ID=appuser; Connect Timeout=180; password=<password>;";
 
         private static readonly string LogFile = string.Format("{0}\\DB_Command.log", Application.StartupPath);
-        private readonly DatabaseType _databaseType = DatabaseType.MsSqlServer;
+        private readonly DatabaseType _databaseType = DatabaseType.MSSQL;
         private int _maxCount = 50000;
         /// <summary>
         /// Fires every 24 hours (1000 * 60 * 60 * 24 = 86,400,000 ms) to stop and restart the

@@ -17,7 +17,7 @@ using System.Xml;
 namespace Transaction {
     public class Processer : IProcesser {
         private string _connString;
-        private DatabaseType DatabaseType = DatabaseType.IsSQLite;
+        private DatabaseType DatabaseType = DatabaseType.SQLite;
         MSSQLProcess MSSQLProcessControl;
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace Transaction {
         /// <returns></returns>
         public string Stop() {
             switch (DatabaseType) {
-                case DatabaseType.IsSQLite:
+                case DatabaseType.SQLite:
                     return "<Result status=\"200\">OK</Result>";
             }
             if (MSSQLProcessControl != null)
@@ -50,7 +50,7 @@ namespace Transaction {
         public string Start( int channel ,string database ) {
             DatabaseType = Databases.ToIndex( database );
             switch (DatabaseType) {
-                case DatabaseType.IsSQLite:
+                case DatabaseType.SQLite:
                     return "<Result status=\"200\"  type=\"MY SQL PROCESS\">OK</Result>";
             }
             MSSQLProcessControl = new MSSQLProcess();
@@ -82,7 +82,7 @@ namespace Transaction {
             try {
                 DateTime _logDate = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
                 string logName = string.Format("{0:yyyyMM}.{1}", _logDate ,LogType );
-                File.AppendAllText(string.Format("{0}\\{1}.Database.log", _logFilePath, logName), string.Format("{0} - {1} [{2} {3}] {4}. " + Environment.NewLine, DateTime.Now, LogType, LogDatabaseType == DatabaseType.IsMySQL ? "MySQL" : "MS SQL" , type , content ));
+                File.AppendAllText(string.Format("{0}\\{1}.Database.log", _logFilePath, logName), string.Format("{0} - {1} [{2} {3}] {4}. " + Environment.NewLine, DateTime.Now, LogType, LogDatabaseType == DatabaseType.MySQL ? "MySQL" : "MS SQL" , type , content ));
 
                 DateTime _logBeforDay = _logDate.AddMonths(-2);    //刪除兩個月前的LOG資料
                 string   logBeforName = string.Format("{0:yyyyMM}.{1}", _logBeforDay, LogType);
@@ -98,7 +98,7 @@ namespace Transaction {
     }
 
     public class MSSQLProcess : Log {
-        private readonly        DatabaseType       _databaseType     = DatabaseType.IsMSSQL;
+        private readonly        DatabaseType       _databaseType     = DatabaseType.MSSQL;
         private                 string             _connString       = @"Data Source=(local)\PTSEXPRESS;Initial Catalog=PTS;User ID=app_user; Connect Timeout=180; password=YOUR_PASSWORD;";
         private                 bool               _workerIsRunning  = true;
         private          readonly System.Timers.Timer _timer         = new System.Timers.Timer(30*60*1000); // 30分

@@ -135,15 +135,15 @@ namespace Transaction
                 {
                     _connSql.Close();
                     SQLiteConnection.ClearPool(_connSql);
-                    _connSql.Dispose();
                     System.Threading.Thread.Sleep(1000);
                 }
+                _connSql.Dispose();
                 while (_qryConnSQLite.State != ConnectionState.Closed)
                 {
                     _qryConnSQLite.Close();
-                    _qryConnSQLite.Dispose();
                     System.Threading.Thread.Sleep(1000);
                 }
+                _qryConnSQLite.Dispose();
             }
             catch (Exception ex)
             {

@@ -1,0 +1,55 @@
+using System.Xml;
+using Transaction;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace BackEnd.Tests
+{
+    /// <summary>
+    /// Job 8 and 9: the SQL Server controller's checks that need no server, and the process starter.
+    /// </summary>
+    public class MSSQLCommanderTests
+    {
+        static string Status(string reply)
+        {
+            var doc = new XmlDocument();
+            doc.LoadXml(reply);
+            return doc.DocumentElement.GetAttribute("status");
+        }
+
+        [Fact]
+        public void CommandBeforeStartAnswers505()
+        {
+            Assert.Equal("505", Status(new Commander().Command("AddTransaction", 1, "<T/>")));
+        }
+
+        [Fact]
+        public void StartWithoutServerFailsAndChecksStillAnswer()
+        {
+            var commander = new Commander();
+            // A closed port on this machine: nothing listens there.
+            commander.ConnectionString("Data Source=127.0.0.1,9;Initial Catalog=PTS;User ID=u;Password=p;Connect Timeout=3");
+
+            string start = commander.Start("MSSQL");
+            Assert.DoesNotContain("status=\"200\"", start);
+
+            Assert.Equal("502", Status(commander.Command("AddTransaction", 0, "<T/>")));
+            Assert.Equal("502", Status(commander.Command("AddTransaction", 65, "<T/>")));
+            Assert.Equal("501", Status(commander.Command("AddTransaction", 1, "")));
+            Assert.Equal("501", Status(commander.Command("ReadKeepMonth", 1, "")));
+
+            commander.Stop();
+            Assert.Equal("504", Status(commander.Command("AddTransaction", 1, "<T/>")));
+            Assert.Equal("504", Status(commander.Command("ReadCaseById", 1, "<Request/>")));
+        }
+
+        [Fact]
+        public void ProcesserStartsOnSQLite()
+        {
+            IProcesser processer = new Processer();
+            Assert.Contains(">OK<", processer.Start(1, "SQLite"));
+            Assert.Equal("200", Status(processer.Stop()));
+        }
+    }
+}
