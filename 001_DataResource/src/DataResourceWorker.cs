@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SQLite;
 using System.Data.SqlClient;
 using System.Linq;
+using MySqlConnector;
 using DatabaseType = DataResource.DatabaseType;
 
 namespace DataResource
@@ -38,6 +39,7 @@ namespace DataResource
         public double TransactionStartTime;
         public List<string> SystemTables;
         public SQLiteConnection ConnectionSQLite;
+        public MySqlConnection MySqlConnection;
 
         public DataResourceWorker()
         {
@@ -332,6 +334,18 @@ namespace DataResource
             sql = sql.Replace("[Index]", "`Index`");
             sql = sql.Replace("[", string.Empty);
             sql = sql.Replace("]", string.Empty);
+            using (var command = new MySqlCommand(sql, MySqlConnection))
+            {
+                if (parameters != null)
+                {
+                    foreach (var paramater in parameters)
+                    {
+                        command.Parameters.Add(new MySqlParameter(paramater.Key, paramater.Value));
+                    }
+                }
+                command.CommandTimeout = CommandTimeout;
+                command.ExecuteNonQuery();
+            }
         }
 
         private DataTable QueryMySQL(string sql, Dictionary<string, string> parameters = null)
@@ -344,7 +358,22 @@ namespace DataResource
 
             string wrapper =
                 $"SET SESSION TRANSACTION ISOLATION LEVEL READ UNCOMMITTED;{sql.Replace(";", string.Empty)};SET SESSION TRANSACTION ISOLATION LEVEL REPEATABLE READ;";
+            using (var command = new MySqlCommand(wrapper, MySqlConnection))
+            {
+                command.CommandTimeout = CommandTimeout;
+                if (parameters != null)
+                {
+                    foreach (var paramater in parameters)
+                    {
+                        command.Parameters.Add(new MySqlParameter(paramater.Key, paramater.Value));
+                    }
+                }
 
+                using (var reader = command.ExecuteReader())
+                {
+                    _result.Load(reader);
+                }
+            }
             return _result;
         }
 

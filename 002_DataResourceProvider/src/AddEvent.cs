@@ -22,7 +22,7 @@ namespace DataResourceProvider
             {
                 // A new worker is created per call; any exception comes back as its message text
                 // instead of being thrown.
-                AddTransactionWorker = new DataResource.AddEventWorker() { DatabaseType = this.DatabaseType, SqlConnection = null, ConnectionSQLite = this.ConnectionSQLite };
+                AddTransactionWorker = new DataResource.AddEventWorker() { DatabaseType = this.DatabaseType, SqlConnection = null, ConnectionSQLite = this.ConnectionSQLite, MySqlConnection = this.MySqlConnection };
                 return AddTransactionWorker.CreateEventByXml(xmlDoc);
             }
             catch (Exception ex)

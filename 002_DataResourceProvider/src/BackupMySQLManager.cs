@@ -4,6 +4,7 @@ using System.Linq;
 using System.Xml;
 using System.Data;
 using DataResource;
+using MySqlConnector;
 namespace DataResourceProvider
 {
     public class BackupMySQLManager : DataResourceWorker, IBackupManager
@@ -92,6 +93,14 @@ namespace DataResourceProvider
                     // Status stays 200 even when some drops fail.
                     try
                     {
+                        using (MySqlConnection connection = new MySqlConnection(connectionString))
+                        using (MySqlCommand command = new MySqlCommand { Connection = connection })
+                        using (MySqlBackup backup = new MySqlBackup(command))
+                        {
+                            connection.Open();
+                            backup.ExportInfo.TablesToBeExportedList = TableNames;
+                            backup.ExportToFile(string.Format("{0}{1}", result.Rows[0]["Value"], name));
+                        }
                         foreach (string dropTableName in TableNames)
                         {
                             this.ExcuteCommand(string.Format("Drop Table cms.{0};", dropTableName), null);
@@ -151,6 +160,13 @@ namespace DataResourceProvider
                 // the 500 path.
                 string restoreConnectionString = string.Format("{0}database={1}", connectionString.Substring(0, connectionString.IndexOf("database=")), restoreDBName);
                 string fullFileName = string.Format("{0}{1}", result.Rows[0]["Value"], fileName);
+                using (MySqlConnection connection = new MySqlConnection(restoreConnectionString))
+                using (MySqlCommand command = new MySqlCommand { Connection = connection })
+                using (MySqlBackup backup = new MySqlBackup(command))
+                {
+                    connection.Open();
+                    backup.ImportFromFile(fullFileName);
+                }
                 element.SetAttribute("status", "200");
                 return root;
             }
@@ -206,15 +222,14 @@ namespace DataResourceProvider
         {
             try
             {
-                // The base folder is the directory that holds master.mdf, taken from the first
-                // file of database_id 1.
-                DataTable result = this.QueryCommand("SELECT SUBSTRING(physical_name, 1, CHARINDEX(N'master.mdf', LOWER(physical_name)) - 1) as Path FROM master.sys.master_files WHERE database_id = 1 AND FILE_ID = 1", null);
+                // The base folder is the server's datadir, where Backup and Restore keep their files.
+                DataTable result = this.QueryCommand("show variables like 'datadir'; ", null);
                 if (result.Rows.Count == 0)
                 {
                     return null;
                 }
                 string fileName = Xml.GetFirstElementsValueByTagName(xmlDoc, "FileName");
-                object path = result.Rows[0]["Path"];
+                object path = result.Rows[0]["Value"];
                 string basePath = Convert.ToString(path);
                 // The base folder is normalised to exactly one trailing separator so the prefix
                 // test below cannot match a sibling folder that merely shares a name prefix.
@@ -262,19 +277,19 @@ namespace DataResourceProvider
                 //判斷參數
                 string keepMonth = Xml.GetFirstElementsValueByTagName(xmlDoc, "KeepMonth");
                 //查詢現在的設定值
-                DataTable result = this.QueryCommand("Select keepmonth from cmd.eventbackup limit 0,1", null);
+                DataTable result = this.QueryCommand("Select keepmonth from cms.eventbackup limit 0,1", null);
                 if (result.Rows.Count == 0)
                 {
                     // With no row yet, the first call inserts one row. Later calls update it
                     // instead.
-                    string insertExecuteCommand = string.Format("Insert into cmd.eventbackup(keepmonth) Values(@KeepMonth) ");
+                    string insertExecuteCommand = string.Format("Insert into cms.eventbackup(keepmonth) Values(@KeepMonth) ");
                     this.ExcuteCommand(insertExecuteCommand, new Dictionary<string, string>() { { "KeepMonth", keepMonth } });
 
                 }
                 else
                 {
                     // The keepmonth > -1 filter updates every row whose value is not negative.
-                    string updateExecuteCommand = string.Format("Update cmd.eventbackup set keepmonth = @KeepMonth where keepmonth > -1");
+                    string updateExecuteCommand = string.Format("Update cms.eventbackup set keepmonth = @KeepMonth where keepmonth > -1");
                     this.ExcuteCommand(updateExecuteCommand, new Dictionary<string, string>() { { "KeepMonth", keepMonth } });
                 }
                 // The reply echoes the requested value as given; nothing here checks that it is a
@@ -297,13 +312,13 @@ namespace DataResourceProvider
             root.AppendChild(element);
             try
             {
-                DataTable result = this.QueryCommand("Select keepmonth from cmd.eventbackup limit 0,1", null);
+                DataTable result = this.QueryCommand("Select keepmonth from cms.eventbackup limit 0,1", null);
                 if (result.Rows.Count == 0)
                 {
                     // Reading with no stored row seeds the default of 3, so this read can also
                     // write.
                     element.InnerText = "3";
-                    string updateExecuteCommand = string.Format("Insert into cmd.eventbackup(keepmonth) Values(@KeepMonth) ");
+                    string updateExecuteCommand = string.Format("Insert into cms.eventbackup(keepmonth) Values(@KeepMonth) ");
                     this.ExcuteCommand(updateExecuteCommand, new Dictionary<string, string>() { { "KeepMonth", "3" } });
                 }
                 else
