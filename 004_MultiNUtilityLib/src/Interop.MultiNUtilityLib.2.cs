@@ -11,7 +11,7 @@ namespace MultiNUtilityLib
     /// entry.
     /// </summary>
     [ComImport, ClassInterface(ClassInterfaceType.None), TypeLibType(TypeLibTypeFlags.FControl | TypeLibTypeFlags.FCanCreate), Guid("5857A385-693A-4b66-8EC4-39EBBE86CE08"), ComSourceInterfaces("MultiNUtilityLib._IMultiNUtilityEvents\0\0")]
-    public class MultiNUtilityClass : IMultiNUtility, MultiNUtility, _IMultiNUtilityEvents_Event
+    public partial class MultiNUtilityClass : IMultiNUtility, MultiNUtility, _IMultiNUtilityEvents_Event
     {
         /// <summary>
         /// Each DispId must match the dispatch ID in the type library; renumbering or reusing one

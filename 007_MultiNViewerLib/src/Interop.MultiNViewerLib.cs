@@ -15,6 +15,35 @@ namespace MultiNViewerLib
     [ComImport, Guid("5E8FA84A-4579-4D94-BA47-25543DB44DA3"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable)]
     public interface IMultiNViewer
     {
+        // Properties come first, in the order of their DispIds, as the control's vtable has them.
+        [DispId(1)]
+        string ServerIp { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(2)]
+        string ServerUsername { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(3)]
+        string ServerPassword { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(4)]
+        int ServerPort { get; set; }
+        [DispId(5)]
+        string ServerUri { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(6)]
+        int Mute { get; set; }
+        [DispId(7)]
+        string Caption { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(8)]
+        int StretchToFit { get; set; }
+        [DispId(9)]
+        int AutoReconnect { get; set; }
+        [DispId(10)]
+        string ConnectionStatus { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(11)]
+        string TimeCode { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(12)]
+        string Version { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(13)]
+        int ShowControl { get; set; }
+        [DispId(14)]
+        int ServerSSL { get; set; }
         /// <summary>
         /// Every DispId here must equal the one on the same method in MultiNvrCtrlClass. Late-bound
         /// callers dispatch by DispId, and a mismatch sends the call to a different native member.
@@ -169,7 +198,7 @@ namespace MultiNViewerLib
     /// hookup. FCanCreate lets the class be instantiated through its CLSID.
     /// </summary>
     [ComImport, Guid("69E04A64-7552-471C-A8A8-93D0889C3DE0"), ComSourceInterfaces("MultiNViewerLib._IMultiNViewerEvents\0\0"), TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FControl), ClassInterface(ClassInterfaceType.None)]
-    public class MultiNvrCtrlClass : IMultiNViewer, MultiNvrCtrl, _IMultiNViewerEvents_Event
+    public partial class MultiNvrCtrlClass : IMultiNViewer, MultiNvrCtrl, _IMultiNViewerEvents_Event
     {
         /// <summary>
         /// Each extern method is implemented by the runtime's COM wrapper, not in managed code. Its

@@ -781,7 +781,7 @@ namespace MultiNViewerLib
     {
         // Runs the Finalize cleanup now. SuppressFinalize then keeps the finalizer from running it
         // a second time.
-        Finalize();
+        typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(this, null);
         GC.SuppressFinalize(this);
     }
 
