@@ -7,7 +7,7 @@ using Xunit;
 namespace BackEnd.Tests
 {
     /// <summary>
-    /// Job 8 and 9: the SQL Server controller's checks that need no server, and the process starter.
+    /// Jobs 8-10: the SQL Server controller's checks that need no server, the process starter and the event log.
     /// </summary>
     public class MSSQLCommanderTests
     {
@@ -42,6 +42,14 @@ namespace BackEnd.Tests
             commander.Stop();
             Assert.Equal("504", Status(commander.Command("AddTransaction", 1, "<T/>")));
             Assert.Equal("504", Status(commander.Command("ReadCaseById", 1, "<Request/>")));
+        }
+
+        [Fact]
+        public void EventLogKeepsItsDescriptionBase64Encoded()
+        {
+            var log = new EventTransaction.EventLog { Description = "Câmera 1 offline" };
+            Assert.Equal("Q8OibWVyYSAxIG9mZmxpbmU=", log.EncodedDescription);
+            Assert.Equal("Câmera 1 offline", log.Description);
         }
 
         [Fact]

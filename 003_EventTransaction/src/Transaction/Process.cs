@@ -54,6 +54,7 @@ namespace Transaction {
                     return "<Result status=\"200\"  type=\"MY SQL PROCESS\">OK</Result>";
             }
             MSSQLProcessControl = new MSSQLProcess();
+            if (!string.IsNullOrEmpty(_connString)) MSSQLProcessControl.ConnectionString(_connString);
             return MSSQLProcessControl.Start(channel);
         }
     }
