@@ -1,6 +1,6 @@
-using System.Xml;
 using Transaction;
 using Xunit;
+using static BackEnd.Tests.SQLiteCommanderTests;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -11,13 +11,6 @@ namespace BackEnd.Tests
     /// </summary>
     public class MSSQLCommanderTests
     {
-        static string Status(string reply)
-        {
-            var doc = new XmlDocument();
-            doc.LoadXml(reply);
-            return doc.DocumentElement.GetAttribute("status");
-        }
-
         [Fact]
         public void CommandBeforeStartAnswers505()
         {

@@ -30,7 +30,7 @@ namespace BackEnd.Tests
                    $"<DeviceModel>M</DeviceModel><Sender>S</Sender><LocalTime>{localTime}</LocalTime><Type>{type}</Type><Operator>op</Operator></Event>";
         }
 
-        static string Status(string reply)
+        internal static string Status(string reply)
         {
             var doc = new XmlDocument();
             doc.LoadXml(reply);
