@@ -272,7 +272,7 @@ namespace DataResource
             {
                 case DatabaseType.MSSQL: return QueryMSSQL(sql, parameters);
                 case DatabaseType.MySQL: return QueryMySQL(sql, parameters);
-                case DatabaseType.SQLite: return QuerySQLite(sql, null);
+                case DatabaseType.SQLite: return QuerySQLite(sql, parameters);
             }
 
             return null;
@@ -390,7 +390,7 @@ namespace DataResource
         {
             var connection = ConnectionSQLite;
             {
-                connection.Open();
+                if (connection.State != ConnectionState.Open) connection.Open();
                 var queryCommand = connection.CreateCommand();
                 if (parameters != null)
                 {
@@ -410,6 +410,7 @@ namespace DataResource
             _result = new DataTable();
             var connection = ConnectionSQLite;
             {
+                if (connection.State != ConnectionState.Open) connection.Open();
                 var queryCommand = connection.CreateCommand();
                 if (parameters != null)
                 {

@@ -30,13 +30,13 @@ namespace DataResourceProvider
                 string deviceId = Xml.GetFirstElementsValueByTagName(xmlDoc, "DeviceId");
                 string startUTC = Xml.GetFirstElementsValueByTagName(xmlDoc, "StartTime");
                 string endUTC = Xml.GetFirstElementsValueByTagName(xmlDoc, "EndTime");
-                // Start and end are both required; without them the method returns an empty
-                // string, not the "No duration." element built here.
+                // Start and end are both required; without them the method returns the "No
+                // duration." element built here.
                 if (String.IsNullOrEmpty(startUTC) || String.IsNullOrEmpty(endUTC))
                 {
                     elements.SetAttribute("status", "500");
                     elements.InnerText = "No duration.";
-                    return str; 
+                    return theXmlDoc.OuterXml; 
                 }
 
                 elements.SetAttribute("startUTC", startUTC);
@@ -196,10 +196,9 @@ namespace DataResourceProvider
                     if (listDateTime.Count > 0)
                         foreach (ulong t in listDateTime)
                         {
-                            // A slice counts as hit only when its start or end edge falls inside
-                            // an event's second; an event wholly inside a wide slice does not mark
-                            // it.
-                            if ((checkStart >= t && checkStart <= t + 999) || (checkEnd >= t && checkEnd <= t + 999))
+                            // A slice counts as hit when it overlaps an event's second, including
+                            // an event wholly inside a wide slice.
+                            if (checkStart <= t + 999 && checkEnd >= t)
                             {
                                 hasEvents = true;
                             }

@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.IO;
 using System.Xml;
+using DataResource;
 using Transaction;
 using Xunit;
 
@@ -97,6 +101,40 @@ namespace BackEnd.Tests
 
             doc.LoadXml(Parts("1000000", "1004000", "4", device: "8"));
             Assert.Equal("0-4", doc.DocumentElement.InnerText);
+
+            // Slices of 4 s: the event's second lies wholly inside the first.
+            doc.LoadXml(Parts("1000000", "1008000", "2"));
+            Assert.Equal("1-1-1", doc.DocumentElement.InnerText);
+        }
+
+        [Fact]
+        public void AddsAfterAnyReadAreStoredAndFailedAddsAnswer500()
+        {
+            // A read that stops at bad XML leaves the query connection open.
+            Assert.Equal("511", Status(_commander.Command("ReadEventByCondition", 1, "<Request>")));
+            Assert.Equal("200", Status(_commander.Command("AddEvent", 1, Event("1", "Motion", 1000))));
+            Assert.Equal("500", Status(_commander.Command("AddEvent", 1, Event("1", "Motion", 2000).Replace(">2000<", ">soon<"))));
+
+            var doc = new XmlDocument();
+            doc.LoadXml(_commander.Command("ReadEventByCondition", 1,
+                $"<Request><StartTime>0</StartTime><EndTime>5000</EndTime><NVRId>{_nvr}</NVRId></Request>"));
+            Assert.Equal(1, doc.SelectNodes("/Events/Event").Count);
+        }
+
+        [Fact]
+        public void SQLiteWorkerRunsCommandsAndBoundQueriesOneAfterAnother()
+        {
+            string file = Path.GetTempFileName();
+            using (var connection = new SQLiteConnection("Data Source=" + file))
+            {
+                var worker = new DataResourceWorker { DatabaseType = DatabaseType.SQLite, ConnectionSQLite = connection };
+                worker.ExcuteCommand("create table t (v text)");
+                worker.ExcuteCommand("insert into t values (@v)", new Dictionary<string, string> { { "v", "a" } });
+                worker.ExcuteCommand("insert into t values (@v)", new Dictionary<string, string> { { "v", "b" } });
+
+                Assert.Equal("b", worker.QueryCommand("select v from t where v = @v", new Dictionary<string, string> { { "v", "b" } }).Rows[0]["v"]);
+            }
+            File.Delete(file);
         }
 
         [Fact]

@@ -60,8 +60,7 @@ namespace Transaction
                 case DatabaseType.SQLite:
                     SQLiteCommandControl = new SQLiteCommand();
                     SQLiteCommandControl.MaxQueueNumber(_maxCount);
-                    // This branch passes the string only when it is null or empty.
-                    if (string.IsNullOrEmpty(_connString)) SQLiteCommandControl.ConnectionString(_connString);
+                    if (!string.IsNullOrEmpty(_connString)) SQLiteCommandControl.ConnectionString(_connString);
                     return SQLiteCommandControl.Start();
             }
         }

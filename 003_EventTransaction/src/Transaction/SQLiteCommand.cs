@@ -87,20 +87,18 @@ namespace Transaction
                 return ex.Message;
             }
 
-            // The add service deliberately uses the query connection, so CreateEvent depends on
-            // that connection being open.
+            // The add service writes on the write connection, which AddEvent opens before each add.
             try
             {
                 _targetForAdd = new SQLiteDataService
                 {
                     DatabaseType = DatabaseType,
-                    SQLiteConnection = _qryConnSQLite
+                    SQLiteConnection = _connSql
                 };
             }
             catch (Exception)
             {
-                // The retry reopens the write connection but still binds the add service to
-                // _qryConnSQLite.
+                // The retry reopens the write connection and binds the add service to it.
                 try
                 {
                     System.Threading.Thread.Sleep(2000);
@@ -109,7 +107,7 @@ namespace Transaction
                     _targetForAdd = new SQLiteDataService
                     {
                         DatabaseType = DatabaseType,
-                        SQLiteConnection = _qryConnSQLite
+                        SQLiteConnection = _connSql
                     };
                 }
                 catch (Exception ex1)
@@ -177,11 +175,12 @@ namespace Transaction
             }
             catch (Exception)
             {
-                // Waits 2 s, then replaces the connection object entirely. Returns the exception
-                // message instead of "200" if this attempt also fails.
+                // Waits 2 s, then disposes the connection object and replaces it entirely. Returns
+                // the exception message instead of "200" if this attempt also fails.
                 try
                 {
                     System.Threading.Thread.Sleep(2000);
+                    _qryConnSQLite.Dispose();
                     _qryConnSQLite = new SQLiteConnection(ConnString);
                     if (_qryConnSQLite.State != ConnectionState.Open) _qryConnSQLite.Open();
                     _targetForQry = new SQLiteDataService
@@ -253,8 +252,7 @@ namespace Transaction
                             var rootDoc = new XmlDocument();
                             try
                             {
-                                // On a parse failure the error is logged and the empty document is
-                                // still passed to CreateEvent.
+                                // On a parse failure the error is logged and 511 returned, as for reads.
                                 rootDoc.LoadXml(data);
                             }
                             catch (Exception ex)
@@ -263,13 +261,15 @@ namespace Transaction
                                     string.Format(
                                         "Error:5 WorkerDoWork incorrect format XML with \r\n {0}  \r\n  - {1} ",
                                         data, ex.Message), "Error");
+                                return "<Result status=\"511\">Error Xml format</Result>";
                             }
 
                             var r1 = _targetForAdd.CreateEvent(rootDoc);
                             // The add worker reports success as the exact string "200 OK".
-                            // Anything else is logged along with the raw data.
+                            // Anything else is logged along with the raw data and answered as 500.
                             if (r1 != "200 OK")
                             {
+                                r = r1;
                                 WriteLog(string.Format("Error:6 WorkerDoWork CreateTransaction Channel={0} - {1}",
                                     channel, r1), "Error");
                                 WriteLog(string.Format("====\r\n{0}\r\n====\r\n", data), "Error");
@@ -332,9 +332,9 @@ namespace Transaction
                 if (_qryConnSQLite.State != ConnectionState.Open) r = OpenQueryConnection();
                 try
                 {
-                    // Probes the Event table. If the probe throws, the query connection is
-                    // forcibly reopened.
-                    _dataWorker.ExcuteCommand("select  1 from Event LIMIT 1", null);
+                    // Probes the Event table on the query connection. If the probe throws, the query
+                    // connection is forcibly reopened.
+                    _targetForQry.CreateDataResourceWorker().ExcuteCommand("select  1 from Event LIMIT 1", null);
                 }
                 catch (Exception)
                 {
