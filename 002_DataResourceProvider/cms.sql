@@ -1,5 +1,5 @@
 -- The MySQL schema of the back end: the event store (daily copies are made LIKE cms.event as
--- cms.event_YYYY_MM_DD) and the backup setting.
+-- cms.event_YYYY_MM_DD), the backup setting and the event log of SmartCareRepository.
 CREATE DATABASE IF NOT EXISTS cms;
 
 CREATE TABLE IF NOT EXISTS cms.event (
@@ -18,4 +18,15 @@ CREATE TABLE IF NOT EXISTS cms.event (
 
 CREATE TABLE IF NOT EXISTS cms.eventbackup (
     keepmonth INT
+);
+
+CREATE TABLE IF NOT EXISTS cms.EventLog (
+    LID SMALLINT,
+    TID SMALLINT,
+    SmartCareId VARCHAR(64),
+    IP VARCHAR(64),
+    MAC VARCHAR(64),
+    EventId INT,
+    Description TEXT,
+    Timestamp BIGINT
 );

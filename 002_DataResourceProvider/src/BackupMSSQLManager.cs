@@ -188,6 +188,15 @@ namespace DataResourceProvider
                     return theXmlDoc;
                 }
 
+                // As in RemoveDatabase, the live PTS and PTS_SelectedCase databases are never
+                // replaced, in any letter case.
+                if (string.Equals(name, "PTS", StringComparison.OrdinalIgnoreCase) || string.Equals(name, "PTS_SelectedCase", StringComparison.OrdinalIgnoreCase))
+                {
+                    root.SetAttribute("status", "503");
+                    root.InnerText = "Invalid name.";
+                    return theXmlDoc;
+                }
+
                 // 刪除原有
                 ExcuteCommand("sp_drop_temp_table @Name, 1 ", new Dictionary<string, string>() { { "Name", name } });
 

@@ -146,6 +146,13 @@ namespace DataResourceProvider
                     element.InnerText = "No name.";
                     return root;
                 }
+                // As in RemoveDatabase, these two database names are never restored over.
+                if (string.Equals(restoreDBName, "pts", StringComparison.OrdinalIgnoreCase) || string.Equals(restoreDBName, "PTS_SelectedCase", StringComparison.OrdinalIgnoreCase))
+                {
+                    element.SetAttribute("status", "503");
+                    element.InnerText = "Invalid name.";
+                    return root;
+                }
                 DataTable result = this.QueryCommand("show variables like 'datadir'; ", null);
                 if (result.Rows.Count == 0)
                 {
@@ -196,8 +203,9 @@ namespace DataResourceProvider
                     element.InnerText = "No name.";
                     return root;
                 }
-                // These two database names are refused by name before any drop is issued.
-                if (removeDBName == "pts" || removeDBName == "PTS_SelectedCase")
+                // These two database names are refused by name, in any letter case, before any drop
+                // is issued.
+                if (string.Equals(removeDBName, "pts", StringComparison.OrdinalIgnoreCase) || string.Equals(removeDBName, "PTS_SelectedCase", StringComparison.OrdinalIgnoreCase))
                 {
                     element.SetAttribute("status", "503");
                     element.InnerText = "Invalid name.";

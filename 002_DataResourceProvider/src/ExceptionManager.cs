@@ -557,7 +557,7 @@ namespace DataResourceProvider
 				string year = CheckDigits(caseId.Substring(0, 4));
 				string month = CheckDigits(caseId.Substring(4, 2));
 				string day = CheckDigits(caseId.Substring(6, 2));
-				string selectStr = string.Format("select * from SelectedTransactionLog_{0}_{1}_{2} WITH (NOLOCK) where CaseId = @CaseId", year, month, day);
+				string selectStr = string.Format("select * from SelectedTransactionLog_{0}_{1}_{2} WITH (NOLOCK) where CaseId = @CaseId order by [Index]", year, month, day);
 
 				var excuteParams = new Dictionary<string, string>()
 				{
@@ -568,8 +568,8 @@ namespace DataResourceProvider
 
 				if (searchResult.Rows.Count > 0)
 				{
-					// Lines sharing a SerialNo are joined in the order the query returns them, and
-					// the joined text is parsed as one XML document.
+					// Lines sharing a SerialNo are joined in Index order, and the joined text is
+					// parsed as one XML document.
 					var dic = new Dictionary<string, string>();
 					foreach (System.Data.DataRow row in searchResult.Rows)
 					{

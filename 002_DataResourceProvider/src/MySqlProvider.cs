@@ -2,12 +2,13 @@ using System.Data.Common;
 using System.Security;
 using System.Security.Permissions;
 using DataResource;
+using MySqlConnector;
 
 namespace DataResourceProvider
 {
     /// <summary>
-    /// CreateParameter(key, val), CreateConnection and CreateDataAdapter(command) return null. The
-    /// DbProviderFactory members forward to _dbProviderFactory.
+    /// The MySQL provider: parameters, connections and adapters of MySqlConnector. The
+    /// DbProviderFactory members forward to its factory.
     /// </summary>
     public class MySqlProvider : DbProvider
     {
@@ -17,7 +18,7 @@ namespace DataResourceProvider
         public MySqlProvider(string connecitonString)
             : base(connecitonString)
         {
-
+            _dbProviderFactory = MySqlConnectorFactory.Instance;
         }
 
         /// <summary>
@@ -42,22 +43,19 @@ namespace DataResourceProvider
             return connectionString;
         }
 
-        /// <summary>
-        /// Always returns null, so this provider hands out no parameter for a key and value.
-        /// </summary>
         public override DbParameter CreateParameter(string key, object val)
         {
-            return null;
+            return new MySqlParameter(key, val);
         }
 
         public override DbConnection CreateConnection()
         {
-            return null;
+            return new MySqlConnection(ConnectionString);
         }
 
         public override DataAdapter CreateDataAdapter(DbCommand command)
         {
-            return null;
+            return new MySqlDataAdapter((MySqlCommand)command);
         }
 
         #region DbProviderFactory Members

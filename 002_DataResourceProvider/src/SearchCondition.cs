@@ -415,7 +415,6 @@ namespace DataResourceProvider
                     conditionNode.SetAttribute("id", tableCondition.Rows[0]["ConditionId"].ToString());
                     resultBody.AppendChild(conditionNode);
                     conditionNode.AppendChild(Xml.CreateXmlElementWithText(result, "StoreId", tableCondition.Rows[0]["StoreId"].ToString()));
-                    conditionNode.AppendChild(Xml.CreateXmlElementWithText(result, "StoreId", tableCondition.Rows[0]["StoreId"].ToString()));
                     conditionNode.AppendChild(Xml.CreateXmlElementWithText(result, "RegisterId", tableCondition.Rows[0]["RegisterId"].ToString()));
                     conditionNode.AppendChild(Xml.CreateXmlElementWithText(result, "CashierId", tableCondition.Rows[0]["CashierId"].ToString()));
                     conditionNode.AppendChild(Xml.CreateXmlElementWithText(result, "Account", tableCondition.Rows[0]["Account"].ToString()));
@@ -474,8 +473,8 @@ namespace DataResourceProvider
                         conditionNode.AppendChild(exceptionAmounts);
                         foreach (DataRow row in tableExceptionAmount.Rows)
                         {
-                            XmlElement exceptionAmount = Xml.CreateXmlElementWithText(result, "ExceptionAmounts", row["Value"].ToString());
-                            exceptionAmount.SetAttribute("Exception", row["Exception"].ToString());
+                            XmlElement exceptionAmount = Xml.CreateXmlElementWithText(result, "ExceptionAmount", row["Value"].ToString());
+                            exceptionAmount.SetAttribute("exception", row["Exception"].ToString());
                             exceptionAmount.SetAttribute("condition", row["Logic"].ToString());
                             exceptionAmounts.AppendChild(exceptionAmount);
                         }

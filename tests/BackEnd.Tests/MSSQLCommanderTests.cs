@@ -1,3 +1,5 @@
+using System.Xml;
+using DataResourceProvider;
 using Transaction;
 using Xunit;
 using static BackEnd.Tests.SQLiteCommanderTests;
@@ -35,6 +37,14 @@ namespace BackEnd.Tests
             commander.Stop();
             Assert.Equal("504", Status(commander.Command("AddTransaction", 1, "<T/>")));
             Assert.Equal("504", Status(commander.Command("ReadCaseById", 1, "<Request/>")));
+        }
+
+        [Fact]
+        public void RestoreRefusesTheLiveDatabases()
+        {
+            var request = new XmlDocument();
+            request.LoadXml("<Request><FileName>PTS.bak</FileName></Request>");
+            Assert.Equal("503", new BackupMSSQLManager().RestoreTransaction(request).DocumentElement.GetAttribute("status"));
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.IO;
 using System.Xml;
 using DataResource;
 using DataResourceProvider;
+using EventTransaction;
 using MySqlConnector;
 using Xunit;
 
@@ -104,6 +105,8 @@ namespace BackEnd.Tests
             var manager = Worker<BackupMySQLManager>();
             Assert.Equal("503", manager.RemoveDatabase(Request("<FileName>pts.sql</FileName>")).DocumentElement.GetAttribute("status"));
             Assert.Equal("503", manager.RemoveDatabase(Request("<FileName>PTS_SelectedCase</FileName>")).DocumentElement.GetAttribute("status"));
+            Assert.Equal("503", manager.RemoveDatabase(Request("<FileName>PTS.sql</FileName>")).DocumentElement.GetAttribute("status"));
+            Assert.Equal("503", manager.RestoreTransaction(Request("<FileName>pts.sql</FileName>"), ConnectionString).DocumentElement.GetAttribute("status"));
             Assert.Equal("502", manager.RemoveDatabase(Request("<FileName>.sql</FileName>")).DocumentElement.GetAttribute("status"));
             Assert.Equal("502", manager.RestoreTransaction(Request("<FileName></FileName>"), ConnectionString).DocumentElement.GetAttribute("status"));
         }
@@ -147,6 +150,22 @@ namespace BackEnd.Tests
                 $"<StartTime>{time}</StartTime><EndTime>{time + 4000}</EndTime><NVRId>{nvr}</NVRId><DeviceId>3</DeviceId><Event>Motion</Event><Part>4</Part>"));
             Assert.Equal("200", parts.DocumentElement.GetAttribute("status"));
             Assert.Equal("0-1-2-1", parts.DocumentElement.InnerText);
+        }
+
+        [Fact]
+        public void SmartCareRepositoryStoresReadsAndDeletesEventLogs()
+        {
+            Scalar("delete from cms.eventlog");
+            SmartCareRepository repository = RepositoryProvider.Current.GetSmartCareRepository("MySQL", ConnectionString);
+            foreach (ulong timestamp in new ulong[] { 1000, 5000 })
+                repository.CreateEventLog(new EventLog { Id = (int)timestamp, Level = EventLevel.Warning, Type = EventLogType.NVR, SmartCareId = "sc",
+                    IpAddress = "127.0.0.1", MacAddress = "00-11", Description = "at " + timestamp, Timestamp = timestamp });
+
+            EventLog log = Assert.Single(repository.GetEventLog(2000, 6000, 1000, 5000));
+            Assert.Equal("at 5000", log.Description);
+            Assert.Equal(EventLevel.Warning, log.Level);
+            Assert.Equal(5000UL, repository.GetLastEventLog().Timestamp);
+            Assert.Equal(1L, repository.DeleteExpiredEventLog(2000));
         }
     }
 }

@@ -169,8 +169,7 @@ namespace EventTransaction
         }
 
         /// <summary>
-        /// Returns the number the delete command reports as a scalar; 0 on failure, on a null
-        /// result or on a non-numeric result.
+        /// Returns the number of rows the delete command reports; 0 on failure.
         /// </summary>
         public long DeleteExpiredEventLog(ulong expiredTimestamp)
         {
@@ -190,7 +189,7 @@ namespace EventTransaction
                 cmd.Parameters.Add(_dbProvider.CreateParameter("@Timestamp",
                     expiredTimestamp.ToString(CultureInfo.InvariantCulture)));
 
-                var result = cmd.ExecuteScalar();
+                object result = cmd.ExecuteNonQuery();
 
                 cmd.Parameters.Clear();
                 // Commits before parsing, so a parse failure leaves deletedTotal at 0 but does not
