@@ -102,6 +102,8 @@ namespace Transaction
 
         private void TimerElapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
+            // A server the caller stopped stays stopped until the caller starts it again.
+            if (!_isRuning) return;
             WriteLog(string.Format("Regular stop DB server."), "Note");
             Stop();
             WriteLog(string.Format("Regular start DB server."), "Note");

@@ -103,7 +103,7 @@ namespace Transaction {
         private                 string             _connString       = @"Data Source=(local)\PTSEXPRESS;Initial Catalog=PTS;User ID=app_user; Connect Timeout=180; password=YOUR_PASSWORD;";
         private                 bool               _workerIsRunning  = true;
         private          readonly System.Timers.Timer _timer         = new System.Timers.Timer(30*60*1000); // 30分
-        private          readonly Dictionary<int,SqlConnection>      _connections      = new Dictionary<int, SqlConnection>();
+        private          readonly ConcurrentDictionary<int,SqlConnection> _connections = new ConcurrentDictionary<int, SqlConnection>();
         private          readonly Dictionary<int,BackgroundWorker>   _workers          = new Dictionary<int, BackgroundWorker>();
         private readonly static string LogFile = string.Format("{0}\\DB_Process.log", Application.StartupPath);
         private                  int _channel;
