@@ -605,7 +605,7 @@ namespace MelviVel
             _isConnecting = true;
             if (PlayMode == PlayMode.MediaPlayModeLive)
             {
-                _control.ServerUri = string.Format("/airvideo/media?nvr=nvr{0}&channel=channel{1}", _camera.Server.Id, _camera.Id);
+                _control.ServerUri = string.Format("/airvideo/media?nvr=nvr{0}&channel=channel{1}", _camera.Server.Id, _camera.Id) + GetLiveStream();
             }
             else if (PlayMode == PlayMode.MediaPlayModePlayback || PlayMode == PlayMode.MediaPlayModePlaybackQuery)
             {
@@ -630,7 +630,10 @@ namespace MelviVel
                 }
             }
             else
+            {
+                _isConnecting = false;
                 return;
+            }
 
             System.TimeZone topMostTimeZone = System.TimeZone.CurrentTimeZone;
             int utcOffset = (int)topMostTimeZone.GetUtcOffset(DateTime.Now).TotalSeconds;
@@ -930,7 +933,7 @@ namespace MelviVel
             _previousFullScreenStreamId = 0;
             if (currentStreamId != 1)
             {
-                _previousFullScreenStreamId = ProfileId;
+                _previousFullScreenStreamId = currentStreamId;
                 ProfileId = 1;
                 Reconnect();
             }
