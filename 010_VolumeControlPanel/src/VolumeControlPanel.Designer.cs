@@ -30,6 +30,12 @@ namespace VolumeControlPanel
 			{
 				components.Dispose();
 			}
+			if (disposing)
+			{
+				_reinitialTimer.Dispose();
+				if (_speakerDevice != null) _speakerDevice.AudioEndpointVolume.OnVolumeNotification -= AudioEndpointVolume_OnVolumeNotification;
+				if (_micDevice != null) _micDevice.AudioEndpointVolume.OnVolumeNotification -= Microphones_OnVolumeNotification;
+			}
 			base.Dispose(disposing);
 		}
 

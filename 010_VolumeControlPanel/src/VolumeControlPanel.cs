@@ -22,7 +22,8 @@ namespace VolumeControlPanel
 
 		/// <summary>
 		/// Stays null if the enumerator could not be created. The Initial methods then throw, fall
-		/// into their catch, and leave the controls disabled for the timer to retry.
+		/// into their catch, and leave the controls disabled for the timer to retry, which creates
+		/// the enumerator again first.
 		/// </summary>
 		private MMDeviceEnumerator _devEnum = null;
 		private MMDevice _speakerDevice = null;
@@ -159,6 +160,11 @@ namespace VolumeControlPanel
 			// Stops the timer while retrying. It is started again below only if a device still
 			// failed, so the retries end once both devices are ready.
 			_reinitialTimer.Enabled = false;
+			try
+			{
+				if (_devEnum == null) _devEnum = new MMDeviceEnumerator();
+			}
+			catch (Exception) { }
 			if (!_micInitial)
 				InitialMic();
 			if (!_speakerInitial)
@@ -177,6 +183,7 @@ namespace VolumeControlPanel
 			{
 				// The default capture device is taken for the console role. The speaker below uses
 				// the multimedia role instead.
+				if (_micDevice != null) _micDevice.AudioEndpointVolume.OnVolumeNotification -= Microphones_OnVolumeNotification;
 				_micDevice = _devEnum.GetDefaultAudioEndpoint(EDataFlow.eCapture, ERole.eConsole);
 				_micDevice.AudioEndpointVolume.OnVolumeNotification += new AudioEndpointVolumeNotificationDelegate(Microphones_OnVolumeNotification);
 
@@ -205,6 +212,7 @@ namespace VolumeControlPanel
 		{
 			try
 			{
+				if (_speakerDevice != null) _speakerDevice.AudioEndpointVolume.OnVolumeNotification -= AudioEndpointVolume_OnVolumeNotification;
 				_speakerDevice = _devEnum.GetDefaultAudioEndpoint(EDataFlow.eRender, ERole.eMultimedia);
 				_speakerDevice.AudioEndpointVolume.OnVolumeNotification += new AudioEndpointVolumeNotificationDelegate(AudioEndpointVolume_OnVolumeNotification);
 
@@ -261,8 +269,8 @@ namespace VolumeControlPanel
 		}
 
 		/// <summary>
-		/// Speaker controls are enabled only when exactly one layout is shown. A null list leaves
-		/// them unchanged.
+		/// Speaker controls are enabled only when exactly one layout is shown, and then only for a
+		/// ready device, with the bar off while muted. A null list leaves them unchanged.
 		/// </summary>
 		public void LayoutChange(object sender, Interface.EventArgs<List<Constant.WindowLayout>> e)
 		{
@@ -271,8 +279,8 @@ namespace VolumeControlPanel
 
 			if (e.Value.Count == 1)
 			{
-				spearkButton.Enabled = true;
-				speakerBar.Enabled = true;
+				spearkButton.Enabled = _speakerInitial;
+				speakerBar.Enabled = _speakerInitial && !_speakerStatus;
 			}
 			else
 			{
