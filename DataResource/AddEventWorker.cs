@@ -22,7 +22,7 @@ namespace DataResource
         string dateTime = Xml.GetFirstElementsValueByTagName(xmlDoc, "LocalTime");
         string ev =  Xml.GetFirstElementsValueByTagName(xmlDoc, "Type");
         int level = 1;
-        string operatorr = Xml.GetFirstElementsValueByTagName(xmlDoc, "Operator");
+        string operatorName = Xml.GetFirstElementsValueByTagName(xmlDoc, "Operator");
         // LocalTime must parse as a number; a missing or non-numeric value throws here, so nothing
         // is inserted and the exception message is returned instead.
         TransactionStartTime = System.Convert.ToDouble(dateTime);
@@ -38,7 +38,7 @@ namespace DataResource
           {"DateTime", dateTime},
           {"Event", ev},
           {"EventLevel", level.ToString()},
-          {"Operator", operatorr},
+          {"Operator", operatorName},
           {"Raw", xmlDoc.OuterXml}
         };
 

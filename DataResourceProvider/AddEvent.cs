@@ -14,7 +14,7 @@ namespace DataResourceProvider
         /// </summary>
         string _remark = string.Empty;
 
-        DataResource.AddEventWorker AddTransactionWorker = null;
+        AddEventWorker _addEventWorker = null;
 
         public string CreateEventByXml(System.Xml.XmlDocument xmlDoc)
         {
@@ -22,8 +22,8 @@ namespace DataResourceProvider
             {
                 // A new worker is created per call; any exception comes back as its message text
                 // instead of being thrown.
-                AddTransactionWorker = new DataResource.AddEventWorker() { DatabaseType = this.DatabaseType, SqlConnection = null, ConnectionSQLite = this.ConnectionSQLite, MySqlConnection = this.MySqlConnection };
-                return AddTransactionWorker.CreateEventByXml(xmlDoc);
+                _addEventWorker = new AddEventWorker() { DatabaseType = this.DatabaseType, SqlConnection = null, ConnectionSQLite = this.ConnectionSQLite, MySqlConnection = this.MySqlConnection };
+                return _addEventWorker.CreateEventByXml(xmlDoc);
             }
             catch (Exception ex)
             {

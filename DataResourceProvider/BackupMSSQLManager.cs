@@ -74,7 +74,7 @@ namespace DataResourceProvider
                 for (int month = 0; month < 24; month++)
                 {
                     // 刪除Temp片區
-                    ExcuteCommand(string.Format("sp_drop_temp_table 'BackupTemp' ,1"), null);
+                    ExcuteCommand("sp_drop_temp_table 'BackupTemp' ,1", null);
 
                     // 取得每個月的第一天
                     DateTime bakLastDateTime = lastDateTime.AddMonths(month * -1);
@@ -86,22 +86,22 @@ namespace DataResourceProvider
                     for (int day = 0; day <= 31; day++)
                     {
                         // 取得每一天
-                        DateTime newactime = bakLastDateTime.AddDays(day);
+                        DateTime dayDate = bakLastDateTime.AddDays(day);
 
                         // 如果這天不屬於處理中的月份，就不處理他
-                        if (newactime.Month != bakLastDateTime.Month)
+                        if (dayDate.Month != bakLastDateTime.Month)
                             break;
                         // 尾碼
-                        string suffix = string.Format("_{0}_{1}_{2}", newactime.Year, Utility.AddZeroToNumber(newactime.Month.ToString(), 2), Utility.AddZeroToNumber(newactime.Day.ToString(), 2));
+                        string suffix = string.Format("_{0}_{1}_{2}", dayDate.Year, Utility.AddZeroToNumber(dayDate.Month.ToString(), 2), Utility.AddZeroToNumber(dayDate.Day.ToString(), 2));
                         // 每個Table建立備份table，並且搬移資料進去
                         foreach (string tablename in Tables)
                         {
                             // 這天的資料表名稱
                             string newTablename = string.Format("{0}{1}", tablename, suffix);
                             // 查詢是否存在此資料表
-                            DataTable check_newtablename = QueryCommand("Select 1 from PTS.sys.objects where name = @Name ", new Dictionary<string, string>() { { "Name", newTablename } });
+                            DataTable checkTable = QueryCommand("Select 1 from PTS.sys.objects where name = @Name ", new Dictionary<string, string>() { { "Name", newTablename } });
                             // Daily tables are optional; absent days are skipped.
-                            if (check_newtablename.Rows.Count == 0)
+                            if (checkTable.Rows.Count == 0)
                                 continue; // 不存在就跳過
 
                             // 建立Temp資料表
@@ -308,14 +308,14 @@ namespace DataResourceProvider
                 // Get Now DateTime
                 string newUTC = Xml.GetFirstElementsValueByTagName(xmlDoc, "UTC");
                 // Get Before Month
-                string befMonthStr = Xml.GetFirstElementsValueByTagName(xmlDoc, "BeforeMonth");
-                if (string.IsNullOrEmpty(befMonthStr))
-                    befMonthStr = "365";
+                string beforeMonth = Xml.GetFirstElementsValueByTagName(xmlDoc, "BeforeMonth");
+                if (string.IsNullOrEmpty(beforeMonth))
+                    beforeMonth = "365";
                 
                 // Check Range
                 DateTime nowDateTime = ConvertIntDatetime(newUTC);
                 // BeforeMonth is parsed as Int16, so values over 32767 throw.
-                DateTime oldDateTime = nowDateTime.AddDays(Convert.ToInt16(befMonthStr) * -1);
+                DateTime oldDateTime = nowDateTime.AddDays(Convert.ToInt16(beforeMonth) * -1);
 
                 string suffix = string.Format("_{0}_{1}_{2}", oldDateTime.Year, Utility.AddZeroToNumber(oldDateTime.Month.ToString(), 2), Utility.AddZeroToNumber(oldDateTime.Day.ToString(), 2));
                 // Remove Table
@@ -323,8 +323,8 @@ namespace DataResourceProvider
                 {
                     string newTablename = string.Format("{0}{1}", tablename, suffix);
                     // 查詢是否存在此資料表 PTS_SelectedCase
-                    DataTable check_newtablename = QueryCommand("Select 1 from PTS_SelectedCase.sys.objects where name = @Name ", new Dictionary<string, string>() { { "Name", newTablename } });
-                    if (check_newtablename.Rows.Count == 0)
+                    DataTable checkTable = QueryCommand("Select 1 from PTS_SelectedCase.sys.objects where name = @Name ", new Dictionary<string, string>() { { "Name", newTablename } });
+                    if (checkTable.Rows.Count == 0)
                         continue; // 不存在就跳過
 
                     // Delete
@@ -396,14 +396,14 @@ namespace DataResourceProvider
                 DataTable dt = QueryCommand("Select top 1 KeepMonth from TransactionBackup", null);
                 if (dt.Rows.Count == 0)
                 {
-                    string cmd = string.Format("Insert into TransactionBackup(KeepMonth) Values(@KeepMonth) ");
+                    string cmd = "Insert into TransactionBackup(KeepMonth) Values(@KeepMonth) ";
                     Dictionary<string, string> p = new Dictionary<string, string>();
                     p.Add("KeepMonth", keepMonth);
                     ExcuteCommand(cmd, p);
                 }
                 else
                 {
-                    string cmd = string.Format("Update TransactionBackup set KeepMonth = @KeepMonth where KeepMonth > -1");
+                    string cmd = "Update TransactionBackup set KeepMonth = @KeepMonth where KeepMonth > -1";
                     Dictionary<string, string> p = new Dictionary<string, string>();
                     p.Add("KeepMonth", keepMonth);
                     ExcuteCommand(cmd, p);
@@ -445,7 +445,7 @@ namespace DataResourceProvider
                     root.InnerText = "3";
 
                     // 寫入 保留月份
-                    string cmd = string.Format("Insert into TransactionBackup(KeepMonth) Values(@KeepMonth) ");
+                    string cmd = "Insert into TransactionBackup(KeepMonth) Values(@KeepMonth) ";
                     Dictionary<string, string> p = new Dictionary<string, string>();
                     p.Add("KeepMonth", "3");
                     ExcuteCommand(cmd, p);

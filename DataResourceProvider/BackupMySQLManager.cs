@@ -45,8 +45,8 @@ namespace DataResourceProvider
                 // never dropped by this loop.
                 for (int k = 0; k < 24; k++)
                 {
-                    DateTime tmpDate = keepDate.AddMonths(k * -1);
-                    string name = string.Format("trans_{0}_{1}.sql", tmpDate.Year, Utility.AddZeroToNumber(tmpDate.Month.ToString(), 2));
+                    DateTime monthDate = keepDate.AddMonths(k * -1);
+                    string name = string.Format("trans_{0}_{1}.sql", monthDate.Year, Utility.AddZeroToNumber(monthDate.Month.ToString(), 2));
                     int finalDay = 31;
                     // Only the newest month (k == 0) is capped: finalDay is the month's length
                     // minus one, and since j runs from 0 to finalDay that covers every day. For
@@ -54,37 +54,37 @@ namespace DataResourceProvider
                     // rely on the month check below.
                     if (k == 0)
                     {
-                        DateTime fDay = tmpDate.AddMonths(1);
-                        finalDay = fDay.AddDays(-2).Day;
+                        DateTime nextMonth = monthDate.AddMonths(1);
+                        finalDay = nextMonth.AddDays(-2).Day;
                     }
-                    List<string> TableNames = new List<string>();
+                    List<string> tableNames = new List<string>();
                     for (int j = 0; j <= finalDay; j++)
                     {
-                        DateTime tmpDay = tmpDate.AddDays(j);
+                        DateTime dayDate = monthDate.AddDays(j);
                         // Stops as soon as AddDays rolls into the next month, so the limit of 31
                         // never reaches days beyond the month.
-                        if (tmpDay.Month != tmpDate.Month)
+                        if (dayDate.Month != monthDate.Month)
                         {
                             break;
                         }
-                        string dayString = string.Format("_{0}_{1}_{2}", tmpDay.Year, Utility.AddZeroToNumber(tmpDay.Month.ToString(), 2), Utility.AddZeroToNumber(tmpDay.Day.ToString(), 2));
-                        foreach (string str in Tables)
+                        string dayString = string.Format("_{0}_{1}_{2}", dayDate.Year, Utility.AddZeroToNumber(dayDate.Month.ToString(), 2), Utility.AddZeroToNumber(dayDate.Day.ToString(), 2));
+                        foreach (string table in Tables)
                         {
-                            string newString = string.Format("{0}{1}", str, dayString);
+                            string tableName = string.Format("{0}{1}", table, dayString);
                             // Each candidate name is checked in information_schema before it is
                             // added, so only tables that exist get a DROP. This costs one query
                             // per table prefix per day.
-                            DataTable checkExist = this.QueryCommand("SELECT 1 FROM information_schema.tables WHERE TABLE_NAME = @Name ", new Dictionary<string, string> { { "Name", newString } });
+                            DataTable checkExist = this.QueryCommand("SELECT 1 FROM information_schema.tables WHERE TABLE_NAME = @Name ", new Dictionary<string, string> { { "Name", tableName } });
                             if (checkExist.Rows.Count == 0)
                             {
                                 continue;
                             }
-                            TableNames.Add(newString.ToLower());
+                            tableNames.Add(tableName.ToLower());
                         }
                     }
                     // Months with no matching tables add nothing to msg. If every month is empty,
                     // the summary reports "Drop 0 file.".
-                    if (TableNames.Count <= 0)
+                    if (tableNames.Count <= 0)
                     {
                         continue;
                     }
@@ -98,14 +98,14 @@ namespace DataResourceProvider
                         using (MySqlBackup backup = new MySqlBackup(command))
                         {
                             connection.Open();
-                            backup.ExportInfo.TablesToBeExportedList = TableNames;
+                            backup.ExportInfo.TablesToBeExportedList = tableNames;
                             backup.ExportToFile(string.Format("{0}{1}", result.Rows[0]["Value"], name));
                         }
-                        foreach (string dropTableName in TableNames)
+                        foreach (string dropTableName in tableNames)
                         {
                             this.ExcuteCommand(string.Format("Drop Table cms.{0};", dropTableName), null);
                         }
-                        msg += string.Format(" [OK] ");
+                        msg += " [OK] ";
                     }
                     catch (Exception ex)
                     {
@@ -252,8 +252,7 @@ namespace DataResourceProvider
                 }
                 // FileMode.Create truncates an existing file of the same name. The caller owns the
                 // returned stream and must dispose it.
-                System.IO.FileStream sourceStream = new System.IO.FileStream(fullPath, System.IO.FileMode.Create, System.IO.FileAccess.Write);
-                return sourceStream;
+                return new System.IO.FileStream(fullPath, System.IO.FileMode.Create, System.IO.FileAccess.Write);
             }
             catch (Exception)
             {
@@ -290,14 +289,14 @@ namespace DataResourceProvider
                 {
                     // With no row yet, the first call inserts one row. Later calls update it
                     // instead.
-                    string insertExecuteCommand = string.Format("Insert into cms.eventbackup(keepmonth) Values(@KeepMonth) ");
+                    string insertExecuteCommand = "Insert into cms.eventbackup(keepmonth) Values(@KeepMonth) ";
                     this.ExcuteCommand(insertExecuteCommand, new Dictionary<string, string>() { { "KeepMonth", keepMonth } });
 
                 }
                 else
                 {
                     // The keepmonth > -1 filter updates every row whose value is not negative.
-                    string updateExecuteCommand = string.Format("Update cms.eventbackup set keepmonth = @KeepMonth where keepmonth > -1");
+                    string updateExecuteCommand = "Update cms.eventbackup set keepmonth = @KeepMonth where keepmonth > -1";
                     this.ExcuteCommand(updateExecuteCommand, new Dictionary<string, string>() { { "KeepMonth", keepMonth } });
                 }
                 // The reply echoes the requested value as given; nothing here checks that it is a
@@ -326,8 +325,8 @@ namespace DataResourceProvider
                     // Reading with no stored row seeds the default of 3, so this read can also
                     // write.
                     element.InnerText = "3";
-                    string updateExecuteCommand = string.Format("Insert into cms.eventbackup(keepmonth) Values(@KeepMonth) ");
-                    this.ExcuteCommand(updateExecuteCommand, new Dictionary<string, string>() { { "KeepMonth", "3" } });
+                    string insertExecuteCommand = "Insert into cms.eventbackup(keepmonth) Values(@KeepMonth) ";
+                    this.ExcuteCommand(insertExecuteCommand, new Dictionary<string, string>() { { "KeepMonth", "3" } });
                 }
                 else
                 {

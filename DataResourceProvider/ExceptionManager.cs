@@ -152,26 +152,26 @@ namespace DataResourceProvider
 
 				// [TABLE_DATABASE] and [TABLE_MARK] are placeholders left in the text for
 				// QueryCommandByPageSizeDuration to fill.
-				string whereStr = string.Format(" from [TABLE_DATABASE]SelectedTransactionCase[TABLE_MARK] WITH (NOLOCK) where (SaveTime >= @StartSaveUTC and SaveTime<= @EndSaveUTC) ");
+				string whereStr = " from [TABLE_DATABASE]SelectedTransactionCase[TABLE_MARK] WITH (NOLOCK) where (SaveTime >= @StartSaveUTC and SaveTime<= @EndSaveUTC) ";
 
 				if (!string.IsNullOrEmpty(transactionId))
-					whereStr += string.Format(" and TransactionId = @TransactionId ");
+					whereStr += " and TransactionId = @TransactionId ";
 				if (!string.IsNullOrEmpty(account))
-					whereStr += string.Format(" and Account = @Account ");
+					whereStr += " and Account = @Account ";
 				// LIKE is used as sent, with no wildcards added. A Description without % matches
 				// only exact text.
 				if (!string.IsNullOrEmpty(description))
-					whereStr += string.Format(" and Description like @Description ");
+					whereStr += " and Description like @Description ";
 				if (!string.IsNullOrEmpty(folderPath))
-					whereStr += string.Format(" and FolderPath like @FolderPath ");
+					whereStr += " and FolderPath like @FolderPath ";
 				if (!string.IsNullOrEmpty(checkFlag))
-					whereStr += string.Format(" and Checked = @Checked ");
+					whereStr += " and Checked = @Checked ";
 				if (!string.IsNullOrEmpty(checkBy))
-					whereStr += string.Format(" and CheckBy = @CheckBy ");
+					whereStr += " and CheckBy = @CheckBy ";
 				if (!string.IsNullOrEmpty(startCheckedUTC))
-					whereStr += string.Format(" and CheckTime >=  @StartCheckedUTC ");
+					whereStr += " and CheckTime >=  @StartCheckedUTC ";
 				if (!string.IsNullOrEmpty(endCheckedUTC))
-					whereStr += string.Format(" and CheckTime <=  @EndCheckedUTC ");
+					whereStr += " and CheckTime <=  @EndCheckedUTC ";
 
 				// Every parameter is passed even when its filter is not in the SQL. Checked
 				// becomes "True" only for "1"; any other non-empty value, such as "0" or "yes",
@@ -348,25 +348,25 @@ namespace DataResourceProvider
 				// Only non-empty fields are added to SET. An empty value leaves the column
 				// unchanged, so no field can be cleared to empty through this call.
 				if (!string.IsNullOrEmpty(transactionId))
-					setStr += string.Format(" ,TransactionId = @TransactionId ");
+					setStr += " ,TransactionId = @TransactionId ";
 
 				if (!string.IsNullOrEmpty(account))
-					setStr += string.Format(" ,Account = @Account ");
+					setStr += " ,Account = @Account ";
 
 				if (!string.IsNullOrEmpty(description))
-					setStr += string.Format(" , Description = @Description ");
+					setStr += " , Description = @Description ";
 
 				if (!string.IsNullOrEmpty(folderPath))
-					setStr += string.Format(" , FolderPath = @FolderPath ");
+					setStr += " , FolderPath = @FolderPath ";
 
 				if (!string.IsNullOrEmpty(checkFlag))
-					setStr += string.Format(" , Checked = @Checked ");
+					setStr += " , Checked = @Checked ";
 
 				if (!string.IsNullOrEmpty(checkBy))
-					setStr += string.Format(" , CheckBy = @CheckBy ");
+					setStr += " , CheckBy = @CheckBy ";
 
 				if (!string.IsNullOrEmpty(checkedUTC))
-					setStr += string.Format(" , CheckTime =  @CheckedUTC ");
+					setStr += " , CheckTime =  @CheckedUTC ";
 
 				setStr += " Where CaseId = @CaseId";
 
@@ -481,7 +481,7 @@ namespace DataResourceProvider
 				// the day encoded in the case id.
 				ulong saveTime = ToUtc(new DateTime(Convert.ToInt32(year), Convert.ToInt32(month), Convert.ToInt32(day)));
 
-				string whereStr = string.Format(" from [TABLE_DATABASE]SelectedTransactionCaseComment[TABLE_MARK] WITH (NOLOCK) where CaseId = @CaseId ");
+				string whereStr = " from [TABLE_DATABASE]SelectedTransactionCaseComment[TABLE_MARK] WITH (NOLOCK) where CaseId = @CaseId ";
 
 				string countStr = string.Format("{0}{1}", "select Count(CaseId) as Total ", whereStr);
 				string selectStr = string.Format("{0}{1}", "select * ", whereStr);

@@ -15,8 +15,8 @@ namespace DataResourceProvider
         private readonly DbProviderFactory _dbProviderFactory;
 
 
-        public MySqlProvider(string connecitonString)
-            : base(connecitonString)
+        public MySqlProvider(string connectionString)
+            : base(connectionString)
         {
             _dbProviderFactory = MySqlConnectorFactory.Instance;
         }
@@ -37,10 +37,8 @@ namespace DataResourceProvider
         /// </summary>
         private static string CreateConnectionString(string address, string dbName, string port, string userId, string password)
         {
-            string connectionString;
             const string connectionStringFormat = "Server={0};Port={4};Database={1};Uid={2};Pwd={3};";
-            connectionString = string.Format(connectionStringFormat, address, dbName, userId, password, port);
-            return connectionString;
+            return string.Format(connectionStringFormat, address, dbName, userId, password, port);
         }
 
         public override DbParameter CreateParameter(string key, object val)

@@ -67,15 +67,15 @@ namespace DataResourceProvider
                 if (typeList != null)
                     if (typeList.Count > 0)
                     {
-                        int typeIdex = 0;
+                        int typeIndex = 0;
                         string typeString = string.Empty;
                         foreach (XmlNode type in typeList)
                         {
-                            typeString += string.Format(",@Types{0}", typeIdex);
-                            par.Add("Types" + typeIdex, type.InnerText);
+                            typeString += string.Format(",@Types{0}", typeIndex);
+                            par.Add("Types" + typeIndex, type.InnerText);
 
                             types.Add(type.InnerText);
-                            typeIdex++;
+                            typeIndex++;
                         }
 
                         // Substring(1) drops the leading comma; it is reached only when at least
@@ -170,19 +170,19 @@ namespace DataResourceProvider
                     // Times are millisecond integers; truncating to the second gives each event a
                     // one-second window, e.g. 12345678 becomes 12345000 covering
                     // 12345000..12345999.
-                    ulong thisDT = Convert.ToUInt64(dr["DateTime"].ToString());
-                    listDateTime.Add(Convert.ToUInt64(thisDT / 1000) * 1000);
+                    ulong eventTime = Convert.ToUInt64(dr["DateTime"].ToString());
+                    listDateTime.Add(eventTime / 1000 * 1000);
                 }
 
                 // 轉時間為數字
                 ulong utcStart = Convert.ToUInt64(startUTC);
                 ulong utcEnd = Convert.ToUInt64(endUTC);
                 // 進行時間切割
-                ulong updTimes = utcEnd - utcStart;
+                ulong duration = utcEnd - utcStart;
                 // Slice width is a double, so slices need not be whole milliseconds. Part must
                 // parse as a UInt16; zero or a non-number throws or yields no slices and ends in
                 // the catch or an empty result.
-                double eachPart = Convert.ToDouble(updTimes) / Convert.ToDouble(Convert.ToUInt16(part));
+                double eachPart = Convert.ToDouble(duration) / Convert.ToDouble(Convert.ToUInt16(part));
 
                 List<bool> listPart = new List<bool>();
                 List<ulong> listRemove = new List<ulong>();

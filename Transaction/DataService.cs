@@ -58,56 +58,56 @@ namespace Transaction
         /// </summary>
         public XmlDocument AddSearchTransactionCondition(XmlDocument xmlDoc)
         {
-            SearchCondition queryDataResourceWorker = CreateQuerySearchConditionResourceWorker();
-            return queryDataResourceWorker.AddSearchTransactionCondition(xmlDoc);
+            SearchCondition searchCondition = CreateQuerySearchConditionResourceWorker();
+            return searchCondition.AddSearchTransactionCondition(xmlDoc);
         }
 
         public XmlDocument ReadSearchTransactionCondition(XmlDocument xmlDoc)
         {
-            SearchCondition queryDataResourceWorker = CreateQuerySearchConditionResourceWorker();
-            return queryDataResourceWorker.ReadSearchTransactionCondition(xmlDoc);
+            SearchCondition searchCondition = CreateQuerySearchConditionResourceWorker();
+            return searchCondition.ReadSearchTransactionCondition(xmlDoc);
         }
 
         public XmlDocument ReadSearchTransactionConditionById(XmlDocument xmlDoc)
         {
-            SearchCondition queryDataResourceWorker = CreateQuerySearchConditionResourceWorker();
-            return queryDataResourceWorker.ReadSearchTransactionConditionById(xmlDoc);
+            SearchCondition searchCondition = CreateQuerySearchConditionResourceWorker();
+            return searchCondition.ReadSearchTransactionConditionById(xmlDoc);
         }
 
         public XmlDocument AddExceptionCase(XmlDocument xmlDoc)
         {
-            ExceptionManager queryDataResourceWorker = CreateQueryEcxeptionManagerResourceWorker();
-            return queryDataResourceWorker.AddExceptionCase(xmlDoc);
+            ExceptionManager exceptionManager = CreateQueryExceptionManagerResourceWorker();
+            return exceptionManager.AddExceptionCase(xmlDoc);
         }
 
         public XmlDocument ReadCaseByCondition(XmlDocument xmlDoc)
         {
-            ExceptionManager queryDataResourceWorker = CreateQueryEcxeptionManagerResourceWorker();
-            return queryDataResourceWorker.ReadCaseByCondition(xmlDoc);
+            ExceptionManager exceptionManager = CreateQueryExceptionManagerResourceWorker();
+            return exceptionManager.ReadCaseByCondition(xmlDoc);
         }
 
         public XmlDocument ReadCaseById(XmlDocument xmlDoc)
         {
-            ExceptionManager queryDataResourceWorker = CreateQueryEcxeptionManagerResourceWorker();
-            return queryDataResourceWorker.ReadCaseById(xmlDoc);
+            ExceptionManager exceptionManager = CreateQueryExceptionManagerResourceWorker();
+            return exceptionManager.ReadCaseById(xmlDoc);
         }
 
         public XmlDocument UpdateCaseById(XmlDocument xmlDoc)
         {
-            ExceptionManager queryDataResourceWorker = CreateQueryEcxeptionManagerResourceWorker();
-            return queryDataResourceWorker.UpdateCaseById(xmlDoc);
+            ExceptionManager exceptionManager = CreateQueryExceptionManagerResourceWorker();
+            return exceptionManager.UpdateCaseById(xmlDoc);
         }
 
         public XmlDocument AddExceptionCaseComment(XmlDocument xmlDoc)
         {
-            ExceptionManager queryDataResourceWorker = CreateQueryEcxeptionManagerResourceWorker();
-            return queryDataResourceWorker.AddExceptionCaseComment(xmlDoc);
+            ExceptionManager exceptionManager = CreateQueryExceptionManagerResourceWorker();
+            return exceptionManager.AddExceptionCaseComment(xmlDoc);
         }
 
         public XmlDocument ReadCommentByCaseId(XmlDocument xmlDoc)
         {
-            ExceptionManager queryDataResourceWorker = CreateQueryEcxeptionManagerResourceWorker();
-            return queryDataResourceWorker.ReadCommentByCaseId(xmlDoc);
+            ExceptionManager exceptionManager = CreateQueryExceptionManagerResourceWorker();
+            return exceptionManager.ReadCommentByCaseId(xmlDoc);
         }
 
         /// <summary>
@@ -116,14 +116,14 @@ namespace Transaction
         /// </summary>
         public XmlDocument BackupTransaction(XmlDocument xmlDoc)
         {
-            BackupMSSQLManager queryDataResourceWorker = CreateBackupResourceWorker();
-            return queryDataResourceWorker.BackupTransaction(xmlDoc);
+            BackupMSSQLManager backupManager = CreateBackupResourceWorker();
+            return backupManager.BackupTransaction(xmlDoc);
         }
 
         public XmlDocument UpdateKeepMonth(XmlDocument xmlDoc)
         {
-            BackupMSSQLManager queryDataResourceWorker = CreateBackupResourceWorker();
-            return queryDataResourceWorker.UpdateKeepMonth(xmlDoc);
+            BackupMSSQLManager backupManager = CreateBackupResourceWorker();
+            return backupManager.UpdateKeepMonth(xmlDoc);
         }
 
         /// <summary>
@@ -131,26 +131,26 @@ namespace Transaction
         /// </summary>
         public XmlDocument ReadKeepMonth()
         {
-            BackupMSSQLManager queryDataResourceWorker = CreateBackupResourceWorker();
-            return queryDataResourceWorker.ReadKeepMonth();
+            BackupMSSQLManager backupManager = CreateBackupResourceWorker();
+            return backupManager.ReadKeepMonth();
         }
 
         public XmlDocument RestoreTransaction(XmlDocument xmlDoc)
         {
-            BackupMSSQLManager queryDataResourceWorker = CreateBackupResourceWorker();
-            return queryDataResourceWorker.RestoreTransaction(xmlDoc);
+            BackupMSSQLManager backupManager = CreateBackupResourceWorker();
+            return backupManager.RestoreTransaction(xmlDoc);
         }
 
         public XmlDocument RemoveDatabase(XmlDocument xmlDoc)
         {
-            BackupMSSQLManager queryDataResourceWorker = CreateBackupResourceWorker();
-            return queryDataResourceWorker.RemoveDatabase(xmlDoc);
+            BackupMSSQLManager backupManager = CreateBackupResourceWorker();
+            return backupManager.RemoveDatabase(xmlDoc);
         }
 
         public XmlDocument RemoveSelectCaseTable(XmlDocument xmlDoc)
         {
-            BackupMSSQLManager queryDataResourceWorker = CreateBackupResourceWorker();
-            return queryDataResourceWorker.RemoveSelectCaseTable(xmlDoc);
+            BackupMSSQLManager backupManager = CreateBackupResourceWorker();
+            return backupManager.RemoveSelectCaseTable(xmlDoc);
         }
 
         /// <summary>
@@ -159,52 +159,47 @@ namespace Transaction
         /// </summary>
         private AddEvent CreateAddTransactionDataResourceWorker()
         {
-            var v = new AddEvent
+            return new AddEvent
             {
                 DatabaseType = DatabaseType,
                 SqlConnection = SqlConnection
             };
-            return v;
         }
 
         private QueryEvent CreateQueryTransactionResourceWorker()
         {
-            var v = new QueryEvent
+            return new QueryEvent
             {
                 DatabaseType = DatabaseType,
                 SqlConnection = SqlConnection
             };
-            return v;
         }
 
         private SearchCondition CreateQuerySearchConditionResourceWorker()
         {
-            var v = new SearchCondition
+            return new SearchCondition
             {
                 DatabaseType = DatabaseType,
                 SqlConnection = SqlConnection
             };
-            return v;
         }
 
-        private ExceptionManager CreateQueryEcxeptionManagerResourceWorker()
+        private ExceptionManager CreateQueryExceptionManagerResourceWorker()
         {
-            var v = new ExceptionManager()
+            return new ExceptionManager()
             {
                 DatabaseType = DatabaseType,
                 SqlConnection = SqlConnection
             };
-            return v;
         }
 
         private BackupMSSQLManager CreateBackupResourceWorker()
         {
-            var v = new BackupMSSQLManager()
+            return new BackupMSSQLManager()
             {
                 DatabaseType = DatabaseType,
                 SqlConnection = SqlConnection
             };
-            return v;
         }
 
         /// <summary>

@@ -104,9 +104,9 @@ namespace Transaction
         {
             // A server the caller stopped stays stopped until the caller starts it again.
             if (!_isRuning) return;
-            WriteLog(string.Format("Regular stop DB server."), "Note");
+            WriteLog("Regular stop DB server.", "Note");
             Stop();
-            WriteLog(string.Format("Regular start DB server."), "Note");
+            WriteLog("Regular start DB server.", "Note");
             // Start is called even if Stop reported a failure, so a restart is attempted every
             // cycle.
             Start();
@@ -119,7 +119,7 @@ namespace Transaction
              // being closed.
              _isRuning = false;
             var returnValue = "<Result status=\"200\">OK</Result>";
-            WriteLog(String.Format("DB Server Stop"), "Note");
+            WriteLog("DB Server Stop", "Note");
 
             try
             {
@@ -271,25 +271,25 @@ namespace Transaction
                                 // goes ahead without the queue-depth check.
                                 WriteLog(String.Format("Add Transaction Error:1 - channel{0} - {1}", channel, err.Message), "Error");
                             }
-                            var tempdata = data;
+                            var chunk = data;
                             var idx = 1;
                             // The GUID, a random number from 10000 to 89999 and the current
                             // milliseconds together make the batch key shared by all chunks.
-                            var cRandom = new Random(DateTime.Now.Millisecond);
-                            var guid = String.Format("{0}{1}{2}", Guid.NewGuid(), cRandom.Next(10000, 90000),
+                            var random = new Random(DateTime.Now.Millisecond);
+                            var guid = String.Format("{0}{1}{2}", Guid.NewGuid(), random.Next(10000, 90000),
                                 DateTime.Now.Millisecond);
                             // Splits data into chunks of up to 4000 characters, each numbered by
                             // idx from 1; 9000 characters becomes rows 1 (4000), 2 (4000) and 3
                             // (1000).
                             while (data != "")
                             {
-                                tempdata = (data.Length > 4000) ? data.Substring(0, 4000) : data;
+                                chunk = (data.Length > 4000) ? data.Substring(0, 4000) : data;
                                 var parameters = new Dictionary<string, string>()
                                 {
                                     {"idx", idx.ToString() },
                                     {"guid", guid},
                                     {"method",method},
-                                    {"data",tempdata}
+                                    {"data",chunk}
                                 };
                                 var cmdInsert = String.Format("Insert into [CommandQueue].[dbo].CommandQueue_{0} Values (@idx, @guid, @method, @data)", channel);
                                 // Each chunk is a separate insert with no transaction, so a
@@ -332,10 +332,10 @@ namespace Transaction
                         if (_qryConn.State != ConnectionState.Open) returnValue = OpenQueryConnection();
                         if (returnValue == "200")
                         {
-                            var rootDoc1 = new XmlDocument();
+                            var rootDoc = new XmlDocument();
                             try
                             {
-                                rootDoc1.LoadXml(data);
+                                rootDoc.LoadXml(data);
                             }
                             catch (Exception)
                             {
@@ -344,7 +344,7 @@ namespace Transaction
                                 // an error status.
                                 return "<Result status=\"200\">Error Xml format</Result>";
                             }
-                            return ExcuteTransactionManager(method, rootDoc1);
+                            return ExcuteTransactionManager(method, rootDoc);
                         }
                         else
                         {
@@ -372,17 +372,17 @@ namespace Transaction
                         if (_qryConn.State != ConnectionState.Open) returnValue = OpenQueryConnection();
                         if (returnValue == "200")
                         {
-                            var rootDoc1 = new XmlDocument();
+                            var rootDoc = new XmlDocument();
                             try
                             {
-                                rootDoc1.LoadXml(data);
+                                rootDoc.LoadXml(data);
                             }
                             catch (Exception)
                             {
                                 WriteLog(String.Format("Error Xml format \r\n {0}  \r\n ", data), "Error");
                                 return "<Result status=\"200\">Error Xml format</Result>";
                             }
-                            return ExcuteSearchConditionManager(method, rootDoc1);
+                            return ExcuteSearchConditionManager(method, rootDoc);
                         }
                         else
                         {
@@ -402,17 +402,17 @@ namespace Transaction
                         if (_selectCaseConn.State != ConnectionState.Open) returnValue = OpenSelectCaseConnection();
                         if (returnValue == "200")
                         {
-                            var rootDoc1 = new XmlDocument();
+                            var rootDoc = new XmlDocument();
                             try
                             {
-                                rootDoc1.LoadXml(data);
+                                rootDoc.LoadXml(data);
                             }
                             catch (Exception)
                             {
                                 WriteLog(String.Format("Error Xml format \r\n {0}  \r\n ", data), "Error");
                                 return "<Result status=\"200\">Error Xml format</Result>";
                             }
-                            return ExcuteExceptionManager(method, rootDoc1);
+                            return ExcuteExceptionManager(method, rootDoc);
                         }
                         else
                         {
@@ -430,17 +430,17 @@ namespace Transaction
                         if (_selectCaseConn.State != ConnectionState.Open) returnValue = OpenSelectCaseConnection();
                         if (returnValue == "200")
                         {
-                            var rootDoc1 = new XmlDocument();
+                            var rootDoc = new XmlDocument();
                             try
                             {
-                                rootDoc1.LoadXml(data);
+                                rootDoc.LoadXml(data);
                             }
                             catch (Exception)
                             {
                                 WriteLog(String.Format("Error Xml format \r\n {0}  \r\n ", data), "Error");
                                 return "<Result status=\"200\">Error Xml format</Result>";
                             }
-                            return ExcuteBackupManager(method, rootDoc1);
+                            return ExcuteBackupManager(method, rootDoc);
                         }
                         else
                         {
@@ -453,8 +453,8 @@ namespace Transaction
             // [12.5].
             if (returnValue == "200")
             {
-                var cTimeSpan = DateTime.Now - beginTime;
-                returnValue = "<Result status=\"200\">" + channel + " - [" + cTimeSpan.TotalMilliseconds + "]</Result>";
+                var elapsed = DateTime.Now - beginTime;
+                returnValue = "<Result status=\"200\">" + channel + " - [" + elapsed.TotalMilliseconds + "]</Result>";
             }
             else
             {

@@ -81,13 +81,13 @@ namespace Transaction {
         /// <param name="type">內容內容類型(Error, Warning, Note)</param>
         public static void WriteLog(string content, string type = "Error" ) {
             try {
-                DateTime _logDate = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
-                string logName = string.Format("{0:yyyyMM}.{1}", _logDate ,LogType );
+                DateTime logDate = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
+                string logName = string.Format("{0:yyyyMM}.{1}", logDate ,LogType );
                 File.AppendAllText(string.Format("{0}\\{1}.Database.log", _logFilePath, logName), string.Format("{0} - {1} [{2} {3}] {4}. " + Environment.NewLine, DateTime.Now, LogType, LogDatabaseType == DatabaseType.MySQL ? "MySQL" : "MS SQL" , type , content ));
 
-                DateTime _logBeforDay = _logDate.AddMonths(-2);    //刪除兩個月前的LOG資料
-                string   logBeforName = string.Format("{0:yyyyMM}.{1}", _logBeforDay, LogType);
-                string   filePath = string.Format("{0}\\{1}.Database.log", _logFilePath, logBeforName); 
+                DateTime logBeforeDay = logDate.AddMonths(-2);    //刪除兩個月前的LOG資料
+                string   logBeforeName = string.Format("{0:yyyyMM}.{1}", logBeforeDay, LogType);
+                string   filePath = string.Format("{0}\\{1}.Database.log", _logFilePath, logBeforeName); 
                 if (File.Exists(filePath)){   
                     File.Delete(filePath);                    
                 }
@@ -120,7 +120,7 @@ namespace Transaction {
         /// </summary>
         /// <returns></returns>
         public string Stop() {
-            WriteLog(string.Format("DB Server Stop "), "Note" );
+            WriteLog("DB Server Stop ", "Note" );
             try {
                 _workerIsRunning = false;
                 foreach (BackgroundWorker worker in _workers.Values) {
@@ -207,7 +207,7 @@ namespace Transaction {
                 }
 
                 //重新啟動DB server
-                WriteLog(string.Format("Regular stop DB server."), "Note" );
+                WriteLog("Regular stop DB server.", "Note" );
                 Stop();
                 DataService dataService = new DataService { DatabaseType = _databaseType , SqlConnection = conn };
                 //刪除不使用的 transaction index
@@ -215,13 +215,13 @@ namespace Transaction {
 
                 #region 檢查是否要作備份 -  每個月 1 號 行備份
                 if (DateTime.Now.Day == 1) {
-                    WriteLog(string.Format("DB Start Backup"), "Note");
+                    WriteLog("DB Start Backup", "Note");
                     try {
                         DataResourceWorker dataWorker = dataService.CreateDataResourceWorker();
                         XmlDocument backup = new XmlDocument();
                         backup.LoadXml(String.Format("<Request><UTC>{0}</UTC><BeforeMonth>3</BeforeMonth></Request>", dataWorker.ToUtc(DateTime.Now)));
                         backup = dataService.BackupTransaction(backup);
-                        WriteLog(string.Format("DB Backup OK."), "Note");
+                        WriteLog("DB Backup OK.", "Note");
                     } catch (Exception err) {
                         WriteLog(string.Format("Backup Error - {0}", err.Message), "Error");
                     }
@@ -229,7 +229,7 @@ namespace Transaction {
                 #endregion
 
                 //重新啟動DB server
-                WriteLog(string.Format("Regular start DB server."), "Note" );
+                WriteLog("Regular start DB server.", "Note" );
                 Start(_channel);
                 try {
 
@@ -263,14 +263,14 @@ namespace Transaction {
             SqlCommand command = new SqlCommand { Connection = conn };
             DataService dataService = new DataService { DatabaseType = _databaseType, SqlConnection = conn };
             string xmlContent     = string.Empty;
-            string removeCommand  = string.Empty;
-            int rnd = 0;
+            string removeGuid  = string.Empty;
+            int loopCount = 0;
             while (_workerIsRunning) { //在停止時 由 _workerIsRunning 中止
-                rnd++;
-                if (rnd == 100) {
+                loopCount++;
+                if (loopCount == 100) {
                     Thread.Sleep(1000);
                     GC.Collect();
-                    rnd = 0;
+                    loopCount = 0;
                 }
                 if (conn.State != ConnectionState.Open) {
                     try {
@@ -285,7 +285,7 @@ namespace Transaction {
 
                 string dataQueryCommand = "Select Guid, isNull(Data, '') as Data From [CommandQueue].[dbo].CommandQueue_" + channel + " With(NOLOCK) Where Guid = (Select Top 1 Guid From [CommandQueue].[dbo].CommandQueue_" + channel + " With(NOLOCK) Order By Sequency) order by SubSeq";
                 xmlContent = string.Empty;
-                removeCommand = string.Empty;
+                removeGuid = string.Empty;
 
                 #region 取資料
                 try {
@@ -293,7 +293,7 @@ namespace Transaction {
                     using (SqlDataReader dataReader = command.ExecuteReader()) {
                         if (dataReader.HasRows) {
                             while (dataReader.Read()) {
-                                removeCommand = dataReader["Guid"].ToString().Trim();
+                                removeGuid = dataReader["Guid"].ToString().Trim();
                                 xmlContent += dataReader["data"].ToString();
                             }
 
@@ -317,10 +317,10 @@ namespace Transaction {
 
                 #region 刪除資料
                 try {
-                    if (!string.IsNullOrEmpty(removeCommand)) {
+                    if (!string.IsNullOrEmpty(removeGuid)) {
                         string removeSqlString = string.Format("Delete From  [CommandQueue].[dbo].CommandQueue_{0} Where Guid = @Guid", channel);
                         using (SqlCommand removeSqlCommand = new SqlCommand( removeSqlString, conn)) {
-                            removeSqlCommand.Parameters.Add(new SqlParameter("Guid", removeCommand));
+                            removeSqlCommand.Parameters.Add(new SqlParameter("Guid", removeGuid));
                             removeSqlCommand.CommandTimeout = 99999;
                             removeSqlCommand.ExecuteNonQuery();
                         }
@@ -343,7 +343,7 @@ namespace Transaction {
                 if (xmlContent == "") {
                     Thread.Sleep(1000);
                     Application.RaiseIdle(null);
-                    rnd = 0;
+                    loopCount = 0;
                 }
                 else {
                     try {

@@ -124,7 +124,7 @@ namespace Transaction
         {
             _isRuning = false;
             var r = "<Result status=\"200\">OK</Result>";
-            WriteLog(string.Format("DB Server Stop"), "Note");
+            WriteLog("DB Server Stop", "Note");
             try
             {
                 // Loops until the connection reports Closed, waiting 1 second between attempts. A
@@ -210,7 +210,7 @@ namespace Transaction
             }
 
             var r = "200";
-            var t1 = DateTime.Now;
+            var beginTime = DateTime.Now;
 
             switch (method)
             {
@@ -264,28 +264,28 @@ namespace Transaction
                                 return "<Result status=\"511\">Error Xml format</Result>";
                             }
 
-                            var r1 = _targetForAdd.CreateEvent(rootDoc);
+                            var result = _targetForAdd.CreateEvent(rootDoc);
                             // The add worker reports success as the exact string "200 OK".
                             // Anything else is logged along with the raw data and answered as 500.
-                            if (r1 != "200 OK")
+                            if (result != "200 OK")
                             {
-                                r = r1;
+                                r = result;
                                 WriteLog(string.Format("Error:6 WorkerDoWork CreateTransaction Channel={0} - {1}",
-                                    channel, r1), "Error");
+                                    channel, result), "Error");
                                 WriteLog(string.Format("====\r\n{0}\r\n====\r\n", data), "Error");
 
                                 // Repairs are attempted only when the error text contains one of
                                 // these damaged-table phrases.
-                                if (r1.IndexOf("marked as crashed and should be repaired") > -1 ||
-                                    r1.IndexOf("try to repair it") > -1 ||
-                                    r1.IndexOf("Incorrect file format") > -1)
+                                if (result.IndexOf("marked as crashed and should be repaired") > -1 ||
+                                    result.IndexOf("try to repair it") > -1 ||
+                                    result.IndexOf("Incorrect file format") > -1)
                                 {
                                     WriteLog(
-                                        string.Format("WorkerDoWork - CreateTransaction try to repair tables."),
+                                        "WorkerDoWork - CreateTransaction try to repair tables.",
                                         "Error");
-                                    var r2 = _targetForAdd.RepairTables();
+                                    var repairStatus = _targetForAdd.RepairTables();
                                     WriteLog(
-                                        string.Format("WorkerDoWork - CreateTransaction repair status [{0}]", r2),
+                                        string.Format("WorkerDoWork - CreateTransaction repair status [{0}]", repairStatus),
                                         "Error");
                                 }
                             }
@@ -353,12 +353,12 @@ namespace Transaction
                         WriteLog(string.Format("Error Xml format \r\n {0}  \r\n ", data), "Error");
                         return "<Result status=\"511\">Error Xml format</Result>";
                     }
-                    var r1 = ExcuteEventManager(method, rootDoc);
-                    if (r1.IndexOf("status=\"500\"") > -1)
+                    var result = ExcuteEventManager(method, rootDoc);
+                    if (result.IndexOf("status=\"500\"") > -1)
                     {
-                        WriteLog(string.Format("Method= {0} , Query = {1}, Result = {2}", method, rootDoc.OuterXml, r1),"Error");
+                        WriteLog(string.Format("Method= {0} , Query = {1}, Result = {2}", method, rootDoc.OuterXml, result),"Error");
                     }
-                    return r1;
+                    return result;
                 }
 
             }
@@ -366,8 +366,8 @@ namespace Transaction
             // for channel 3 taking 12.5 ms.
             if (r == "200")
             {
-                var t2 = (DateTime.Now - t1).TotalMilliseconds;
-                r = string.Format("<Result status=\"200\">{0} - [{1}]</Result>", channel, t2);
+                var elapsed = (DateTime.Now - beginTime).TotalMilliseconds;
+                r = string.Format("<Result status=\"200\">{0} - [{1}]</Result>", channel, elapsed);
             }
             else
             {

@@ -21,8 +21,8 @@ namespace Transaction
 
         private bool _disposed;
 
-        private AddEvent _addTransaction = null;
-        private QueryEvent _queryTransaction = null;
+        private AddEvent _addEvent = null;
+        private QueryEvent _queryEvent = null;
         private SearchCondition _searchCondition = null;
         private ExceptionManager _exceptionManager = null;
         private RepairManager _repairManager = null;
@@ -59,8 +59,8 @@ namespace Transaction
             {
                 if (disposing)
                 {
-                    if (_addTransaction != null) _addTransaction.Dispose();
-                    if (_queryTransaction != null) _queryTransaction.Dispose();
+                    if (_addEvent != null) _addEvent.Dispose();
+                    if (_queryEvent != null) _queryEvent.Dispose();
                     if (_searchCondition != null) _searchCondition.Dispose();
                     if (_exceptionManager != null) _exceptionManager.Dispose();
                     if (_repairManager != null) _repairManager.Dispose();
@@ -70,8 +70,8 @@ namespace Transaction
                 }
 
                 // Cleared even on the finalizer path, so a later Create call builds new workers.
-                _addTransaction = null;
-                _queryTransaction = null;
+                _addEvent = null;
+                _queryEvent = null;
                 _searchCondition = null;
                 _exceptionManager = null;
                 _repairManager = null;
@@ -120,42 +120,38 @@ namespace Transaction
         public AddEvent CreateAddEventDataResourceWorker()
         {
             // Lazily created on first use and reused after that.
-            var v = _addTransaction ?? (_addTransaction = new AddEvent()
+            return _addEvent ?? (_addEvent = new AddEvent()
             {
                 DatabaseType = DatabaseType,
                 ConnectionSQLite = SQLiteConnection
             });
-            return v;
         }
 
         private QueryEvent CreateQueryEventResourceWorker()
         {
-            var v = _queryTransaction ?? (_queryTransaction = new QueryEvent()
+            return _queryEvent ?? (_queryEvent = new QueryEvent()
             {
                 DatabaseType = DatabaseType,
                 ConnectionSQLite = SQLiteConnection
             });
-            return v;
         }
 
         public RepairManager CreateRepairResourceWorker()
         {
-            var v = _repairManager ?? (_repairManager = new RepairManager()
+            return _repairManager ?? (_repairManager = new RepairManager()
             {
                 DatabaseType = DatabaseType,
                 ConnectionSQLite = SQLiteConnection
             });
-            return v;
         }
 
         public DataResourceWorker CreateDataResourceWorker()
         {
-            var v = _dataResourceWorker ?? (_dataResourceWorker = new DataResourceWorker
+            return _dataResourceWorker ?? (_dataResourceWorker = new DataResourceWorker
             {
                 DatabaseType = DatabaseType,
                 ConnectionSQLite = SQLiteConnection
             });
-            return v;
         }
     }
 }
