@@ -480,7 +480,7 @@ namespace MelviVel
             _control.SetTextOut(1, x + 1, y - 1, text, "Arial", 0, fontsize - 6, fontsize - 2, 0, 0, 0);
             _control.SetTextOut(2, x - 1, y + 1, text, "Arial", 0, fontsize - 6, fontsize - 2, 0, 0, 0);
             _control.SetTextOut(3, x + 1, y + 1, text, "Arial", 0, fontsize - 6, fontsize - 2, 0, 0, 0);
-            _control.SetTextOut(4, x, y, text, "Arial", 0, fontsize - 6, fontsize - 2, (int)colorRed, (int)colorGreen, (int)colorBlue);
+            _control.SetTextOut(4, x, y, text, "Arial", 0, fontsize - 6, fontsize - 2, colorRed, colorGreen, colorBlue);
         }
 
         public void UpdateRecordStatus()
@@ -653,16 +653,16 @@ namespace MelviVel
 
             // set title bar format
             string strColor = _server.Configure.TitleFormat.BgColor.Replace("#", "");
-            string c1 = strColor.Substring(0, 2);
-            string c2 = strColor.Substring(2, 2);
-            string c3 = strColor.Substring(4, 2);
-            uint bgcolor = uint.Parse(c3 + c2 + c1, System.Globalization.NumberStyles.HexNumber);
+            string red = strColor.Substring(0, 2);
+            string green = strColor.Substring(2, 2);
+            string blue = strColor.Substring(4, 2);
+            uint bgcolor = uint.Parse(blue + green + red, System.Globalization.NumberStyles.HexNumber);
 
             strColor = _server.Configure.TitleFormat.FontColor.Replace("#", "");
-            c1 = strColor.Substring(0, 2);
-            c2 = strColor.Substring(2, 2);
-            c3 = strColor.Substring(4, 2);
-            uint fontcolor = uint.Parse(c3 + c2 + c1, System.Globalization.NumberStyles.HexNumber);
+            red = strColor.Substring(0, 2);
+            green = strColor.Substring(2, 2);
+            blue = strColor.Substring(4, 2);
+            uint fontcolor = uint.Parse(blue + green + red, System.Globalization.NumberStyles.HexNumber);
 
             _control.SetTitleBarFormat(bgcolor, bgcolor, fontcolor, _server.Configure.TitleFormat.FontName, (int)_server.Configure.TitleFormat.FontSize);
 

@@ -30,7 +30,7 @@ namespace MultiNUtilityLib
         /// Each callback is invoked by the native object on whatever thread it raises events from.
         /// These methods take no lock.
         /// </summary>
-        public void OnPTZChanged(string dpch, int index, int spd)
+        public void OnPTZChanged(string command, int speed, int value)
         {
             MultiNUtilityLib._IMultiNUtilityEvents_OnPTZChangedEventHandler handler;
             // Reading the field once into a local means the null check and the call use the same
@@ -38,66 +38,66 @@ namespace MultiNUtilityLib
             handler = m_OnPTZChangedDelegate;
             if (handler != null)
             {
-                handler(dpch, index, spd);
+                handler(command, speed, value);
             }
         }
 
-        public void OnJoystickReady(int isOk)
+        public void OnJoystickReady(int buttons)
         {
             MultiNUtilityLib._IMultiNUtilityEvents_OnJoystickReadyEventHandler handler;
             handler = m_OnJoystickReadyDelegate;
             if (handler != null)
             {
-                handler(isOk);
+                handler(buttons);
             }
         }
 
-        public void OnJoystickButtonClicked(int index)
+        public void OnJoystickButtonClicked(int buttonId)
         {
             MultiNUtilityLib._IMultiNUtilityEvents_OnJoystickButtonClickedEventHandler handler;
             handler = m_OnJoystickButtonClickedDelegate;
             if (handler != null)
             {
-                handler(index);
+                handler(buttonId);
             }
         }
 
         /// <summary>
         /// All five values arrive as strings, timestamps included, and are passed on unparsed.
         /// </summary>
-        public void OnServerEventReceive(string id, string type, string timestamp, string processTimestamp, string msg)
+        public void OnServerEventReceive(string nvrID, string cameraID, string dateTime, string eventType, string msg)
         {
             MultiNUtilityLib._IMultiNUtilityEvents_OnServerEventReceiveEventHandler handler;
             handler = m_OnServerEventReceiveDelegate;
             if (handler != null)
             {
-                handler(id, type, timestamp, processTimestamp, msg);
+                handler(nvrID, cameraID, dateTime, eventType, msg);
             }
         }
 
         /// <summary>
-        /// The count arrives as text; any numeric parsing is left to the handler.
+        /// The status arrives as text; any parsing is left to the handler.
         /// </summary>
-        public void OnAudioOutStatus(string concurrentCount)
+        public void OnAudioOutStatus(string status)
         {
             MultiNUtilityLib._IMultiNUtilityEvents_OnAudioOutStatusEventHandler handler;
             handler = m_OnAudioOutStatusDelegate;
             if (handler != null)
             {
-                handler(concurrentCount);
+                handler(status);
             }
         }
 
         /// <summary>
         /// Both values are passed through as raw ints without interpretation.
         /// </summary>
-        public void OnExportStatus(int result, int nRequestType)
+        public void OnExportStatus(int progress, int status)
         {
             MultiNUtilityLib._IMultiNUtilityEvents_OnExportStatusEventHandler handler;
             handler = m_OnExportStatusDelegate;
             if (handler != null)
             {
-                handler(result, nRequestType);
+                handler(progress, status);
             }
         }
 
