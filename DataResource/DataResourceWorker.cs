@@ -5,7 +5,6 @@ using System.Data.SQLite;
 using System.Data.SqlClient;
 using System.Linq;
 using MySqlConnector;
-using DatabaseType = DataResource.DatabaseType;
 
 namespace DataResource
 {

@@ -570,20 +570,20 @@ namespace DataResourceProvider
 				{
 					// Lines sharing a SerialNo are joined in Index order, and the joined text is
 					// parsed as one XML document.
-					var dic = new Dictionary<string, string>();
+					var contentBySerialNo = new Dictionary<string, string>();
 					foreach (System.Data.DataRow row in searchResult.Rows)
 					{
-						if (dic.ContainsKey(row["SerialNo"].ToString()))
+						if (contentBySerialNo.ContainsKey(row["SerialNo"].ToString()))
 						{
-							dic[row["SerialNo"].ToString()] += row["Content"].ToString();
+							contentBySerialNo[row["SerialNo"].ToString()] += row["Content"].ToString();
 						}
 						else
 						{
-							dic.Add(row["SerialNo"].ToString(), row["Content"].ToString());
+							contentBySerialNo.Add(row["SerialNo"].ToString(), row["Content"].ToString());
 						}
 					}
 
-					foreach (var keyValue in dic)
+					foreach (var keyValue in contentBySerialNo)
 					{
 						// A group that is not well-formed XML, or whose root element is not
 						// Transaction, is skipped without error. The reply is still 200 and holds

@@ -31,7 +31,7 @@ namespace DataResourceProvider
 
                 string storeID = Xml.GetFirstElementsValueByTagName(xmlDoc, "StoreId");
                 string registerID = Xml.GetFirstElementsValueByTagName(xmlDoc, "RegisterId");
-                string casherID = Xml.GetFirstElementsValueByTagName(xmlDoc, "CashierId");
+                string cashierID = Xml.GetFirstElementsValueByTagName(xmlDoc, "CashierId");
 
 
                 string startTime = Xml.GetFirstElementsValueByTagName(xmlDoc, "StartUTC");
@@ -59,7 +59,7 @@ namespace DataResourceProvider
                     { "@ConditionId", CreateId(saveTime, key.Substring(key.Length - 5)) },
                     { "@StoreId", storeID },
                     { "@RegisterId", registerID },
-                    { "@CashierId", casherID },
+                    { "@CashierId", cashierID },
                     { "@StartTime", startTime },
                     { "@EndTime", endTime },
                     { "@Account", account },
@@ -236,7 +236,7 @@ namespace DataResourceProvider
 
                 // One parameter set serves both the count and the row query, because both are
                 // built from the same body.
-                Dictionary<string, string> parapsCount = new Dictionary<string, string>
+                Dictionary<string, string> parasCount = new Dictionary<string, string>
                 {
                     { "@StartSaveUTC", saveStartTimeUTC },
                     { "@EndSaveUTC", saveEndTimeUTC }
@@ -253,25 +253,25 @@ namespace DataResourceProvider
                 if (!string.IsNullOrEmpty(storeID))
                 {
                     sqlCountBody += " and StoreId = @StoreId";
-                    parapsCount.Add("@StoreId", storeID);
+                    parasCount.Add("@StoreId", storeID);
                 }
 
                 if (!string.IsNullOrEmpty(registerID))
                 {
                     sqlCountBody += " and RegisterId = @RegisterId";
-                    parapsCount.Add("@RegisterId", registerID);
+                    parasCount.Add("@RegisterId", registerID);
                 }
 
                 if (!string.IsNullOrEmpty(cashierID))
                 {
                     sqlCountBody += " and CashierId = @CashierId";
-                    parapsCount.Add("@CashierId", cashierID);
+                    parasCount.Add("@CashierId", cashierID);
                 }
 
                 if (!string.IsNullOrEmpty(account))
                 {
                     sqlCountBody += " and Account = @Account";
-                    parapsCount.Add("@Account", account);
+                    parasCount.Add("@Account", account);
                 }
 
                 XmlNodeList exceptionNodes = xmlDoc.SelectNodes("/Request/Exceptions/Exception");
@@ -284,7 +284,7 @@ namespace DataResourceProvider
                     foreach (XmlNode exceptionNode in exceptionNodes)
                     {
                         inSql += string.Format(",@Exceptions{0}", i);
-                        parapsCount.Add("Exceptions" + i, exceptionNode.InnerText);
+                        parasCount.Add("Exceptions" + i, exceptionNode.InnerText);
                         i++;
                     }
                     // Substring(1) drops the leading comma. Count > 0 guarantees there is at least
@@ -295,7 +295,7 @@ namespace DataResourceProvider
                 if (!string.IsNullOrEmpty(description))
                 {
                     sqlCountBody += " and Description = @Description";
-                    parapsCount.Add("@Description", description);
+                    parasCount.Add("@Description", description);
                 }
 
                 if (!string.IsNullOrEmpty(keyword))
@@ -303,7 +303,7 @@ namespace DataResourceProvider
                     sqlCountBody += " and Exists(select 1 from [TABLE_DATABASE]SearchTransactionConditionForKeyword[TABLE_MARK] WITH (NOLOCK) where ConditionId = a.ConditionId and Value like @Keyword) ";
                     // Contains match: "cash" becomes "%cash%". Any % or _ in the keyword keeps its
                     // LIKE meaning.
-                    parapsCount.Add("@Keyword", string.Format("%{0}%", keyword));
+                    parasCount.Add("@Keyword", string.Format("%{0}%", keyword));
                 }
 
                 // Count and rows share sqlCountBody, so total always describes the same filtered
@@ -312,7 +312,7 @@ namespace DataResourceProvider
                 string strSql = string.Format("{0}{1}", "select ConditionId, StoreId, RegisterId, CashierId, StartTime, EndTime, Account, SaveTime, Description", sqlCountBody);
 
                 // Newest saves come first.
-                SearchResultWithTotal queryResult = QueryCommandByPageSizeDuration(strCountSql, strSql, "SaveTime desc", (ushort)pageIndex, (ushort)pageSize, saveStartTimeUTC, saveEndTimeUTC, new string[1] { "SearchTransactionCondition" }, parapsCount);
+                SearchResultWithTotal queryResult = QueryCommandByPageSizeDuration(strCountSql, strSql, "SaveTime desc", (ushort)pageIndex, (ushort)pageSize, saveStartTimeUTC, saveEndTimeUTC, new string[1] { "SearchTransactionCondition" }, parasCount);
 
                 if (queryResult.Total != 0u)
                 {
@@ -397,9 +397,9 @@ namespace DataResourceProvider
                     return result;
                 }
 
-                string sqlCondtion = string.Format("select * from SearchTransactionCondition_{0}_{1}_{2} WITH (NOLOCK) where ConditionId = @ConditionId", year, month, day);
+                string sqlCondition = string.Format("select * from SearchTransactionCondition_{0}_{1}_{2} WITH (NOLOCK) where ConditionId = @ConditionId", year, month, day);
                 Dictionary<string, string> paras = new Dictionary<string, string>() { { "@ConditionId", conditionId } };
-                DataTable tableCondition = QueryCommand(sqlCondtion, paras);
+                DataTable tableCondition = QueryCommand(sqlCondition, paras);
                 // An unknown id returns status 200 with an empty Result. Child tables are only
                 // queried when the condition row exists.
                 if (tableCondition.Rows.Count > 0)

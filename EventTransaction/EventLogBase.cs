@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using DataResource;
-using Utility = DataResource.Utility;
 
 namespace EventTransaction {
     public class EventLogBase {

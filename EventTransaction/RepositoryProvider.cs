@@ -43,8 +43,7 @@ namespace EventTransaction
                 _dbProviders[dbType][connectionString] = CreateDbProvider(dbType, connectionString);
             }
 
-            var dbProvider = _dbProviders[dbType][connectionString];
-            return dbProvider;
+            return _dbProviders[dbType][connectionString];
         }
 
         private static DbProvider CreateDbProvider(string dbType, string connectionString)

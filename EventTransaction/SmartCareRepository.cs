@@ -110,7 +110,7 @@ namespace EventTransaction
         /// </summary>
         private static EventLog RowEventLogMapper(System.Data.IDataRecord reader)
         {
-            var eventLog = new EventLog
+            return new EventLog
             {
                 Description = reader.IsDBNull(6) ? null : reader.GetString(6),
                 IpAddress = reader.GetString(3),
@@ -121,8 +121,6 @@ namespace EventTransaction
                 Id = reader.GetInt32(5),
                 Timestamp = Convert.ToUInt64(reader[7])
             };
-
-            return eventLog;
         }
 
         /// <summary>
