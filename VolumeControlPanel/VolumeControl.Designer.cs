@@ -52,7 +52,7 @@ namespace VolumeControlPanel
             this.micBar = new System.Windows.Forms.TrackBar();
             this.speakerBar = new System.Windows.Forms.TrackBar();
             this.micButton = new System.Windows.Forms.Panel();
-            this.spearkButton = new System.Windows.Forms.Panel();
+            this.speakerButton = new System.Windows.Forms.Panel();
             this.toolTip = new System.Windows.Forms.ToolTip(this.components);
             this.panel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.micBar)).BeginInit();
@@ -65,7 +65,7 @@ namespace VolumeControlPanel
             this.panel1.Controls.Add(this.micBar);
             this.panel1.Controls.Add(this.speakerBar);
             this.panel1.Controls.Add(this.micButton);
-            this.panel1.Controls.Add(this.spearkButton);
+            this.panel1.Controls.Add(this.speakerButton);
             this.panel1.Location = new System.Drawing.Point(5, 7);
             this.panel1.Name = "panel1";
             this.panel1.Size = new System.Drawing.Size(236, 54);
@@ -103,18 +103,18 @@ namespace VolumeControlPanel
             this.toolTip.SetToolTip(this.micButton, "Mic");
             this.micButton.Click += new System.EventHandler(this.MicButtonClick);
             // 
-            // spearkButton
+            // speakerButton
             // 
-            this.spearkButton.BackColor = System.Drawing.Color.Transparent;
-            this.spearkButton.BackgroundImage = global::VolumeControlPanel.Properties.Resources.speaker;
-            this.spearkButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.spearkButton.ForeColor = System.Drawing.Color.Black;
-            this.spearkButton.Location = new System.Drawing.Point(4, 1);
-            this.spearkButton.Name = "spearkButton";
-            this.spearkButton.Size = new System.Drawing.Size(27, 27);
-            this.spearkButton.TabIndex = 7;
-            this.toolTip.SetToolTip(this.spearkButton, "Spearker");
-            this.spearkButton.Click += new System.EventHandler(this.SpearkButtonClick);
+            this.speakerButton.BackColor = System.Drawing.Color.Transparent;
+            this.speakerButton.BackgroundImage = global::VolumeControlPanel.Properties.Resources.speaker;
+            this.speakerButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
+            this.speakerButton.ForeColor = System.Drawing.Color.Black;
+            this.speakerButton.Location = new System.Drawing.Point(4, 1);
+            this.speakerButton.Name = "speakerButton";
+            this.speakerButton.Size = new System.Drawing.Size(27, 27);
+            this.speakerButton.TabIndex = 7;
+            this.toolTip.SetToolTip(this.speakerButton, "Spearker");
+            this.speakerButton.Click += new System.EventHandler(this.SpeakerButtonClick);
             // 
             // VolumeControl
             // 
@@ -136,7 +136,7 @@ namespace VolumeControlPanel
 		#endregion
 		private System.Windows.Forms.Panel panel1;
 		private System.Windows.Forms.Panel micButton;
-		private System.Windows.Forms.Panel spearkButton;
+		private System.Windows.Forms.Panel speakerButton;
 		private System.Windows.Forms.TrackBar speakerBar;
 		private System.Windows.Forms.TrackBar micBar;
 		private System.Windows.Forms.ToolTip toolTip;

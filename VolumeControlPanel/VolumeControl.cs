@@ -84,9 +84,9 @@ namespace VolumeControlPanel
 			}
 			catch (Exception e) { }
 
-			InitialSpearker();
-			spearkButton.MouseHover += new EventHandler(spearkButton_MouseHover);
-			spearkButton.MouseLeave += new EventHandler(spearkButton_MouseLeave);
+			InitialSpeaker();
+			speakerButton.MouseHover += new EventHandler(speakerButton_MouseHover);
+			speakerButton.MouseLeave += new EventHandler(speakerButton_MouseLeave);
 
 			InitialMic();
 			micButton.MouseHover += new EventHandler(micButton_MouseHover);
@@ -103,7 +103,7 @@ namespace VolumeControlPanel
 				_reinitialTimer.Enabled = true;
 			}
 
-			toolTip.SetToolTip(spearkButton, Localization["VolumeControlPanel_Speaker"]);
+			toolTip.SetToolTip(speakerButton, Localization["VolumeControlPanel_Speaker"]);
 			toolTip.SetToolTip(micButton, Localization["VolumeControlPanel_Mic"]);
 		}
 
@@ -111,26 +111,26 @@ namespace VolumeControlPanel
 		/// The hover and leave images change only while the button is enabled and unmuted, so the
 		/// muted image stays in place.
 		/// </summary>
-		private void spearkButton_MouseLeave(object sender, EventArgs e)
+		private void speakerButton_MouseLeave(object sender, EventArgs e)
 		{
-			if (!spearkButton.Enabled)
+			if (!speakerButton.Enabled)
 				return;
 
 			if (_speakerStatus)
 				return;
 
-			spearkButton.BackgroundImage = _speakerEnable;
+			speakerButton.BackgroundImage = _speakerEnable;
 		}
 
-		private void spearkButton_MouseHover(object sender, EventArgs e)
+		private void speakerButton_MouseHover(object sender, EventArgs e)
 		{
-			if (!spearkButton.Enabled)
+			if (!speakerButton.Enabled)
 				return;
 
 			if (_speakerStatus)
 				return;
 
-			spearkButton.BackgroundImage = _speakerOver;
+			speakerButton.BackgroundImage = _speakerOver;
 		}
 
 		private void micButton_MouseLeave(object sender, EventArgs e)
@@ -168,7 +168,7 @@ namespace VolumeControlPanel
 			if (!_micInitial)
 				InitialMic();
 			if (!_speakerInitial)
-				InitialSpearker();
+				InitialSpeaker();
 
 			if (!_micInitial || !_speakerInitial)
 			{
@@ -208,7 +208,7 @@ namespace VolumeControlPanel
 			}
 		}
 
-		private void InitialSpearker()
+		private void InitialSpeaker()
 		{
 			try
 			{
@@ -217,19 +217,19 @@ namespace VolumeControlPanel
 				_speakerDevice.AudioEndpointVolume.OnVolumeNotification += new AudioEndpointVolumeNotificationDelegate(AudioEndpointVolume_OnVolumeNotification);
 
 				speakerBar.Enabled = true;
-				spearkButton.Enabled = true;
+				speakerButton.Enabled = true;
 
 				speakerBar.Value = (int)(_speakerDevice.AudioEndpointVolume.MasterVolumeLevelScalar * 100);
 				_speakerStatus = _speakerDevice.AudioEndpointVolume.Mute;
-				spearkButton.BackgroundImage = _speakerStatus ? _speakerDisable : _speakerEnable;
+				speakerButton.BackgroundImage = _speakerStatus ? _speakerDisable : _speakerEnable;
 				speakerBar.Enabled = !_speakerStatus;
 				_speakerInitial = true;
 			}
 			catch (Exception e)
 			{
 				speakerBar.Enabled = false;
-				spearkButton.Enabled = false;
-				spearkButton.BackgroundImage = _speakerDisable;
+				speakerButton.Enabled = false;
+				speakerButton.BackgroundImage = _speakerDisable;
 			}
 		}
 
@@ -279,12 +279,12 @@ namespace VolumeControlPanel
 
 			if (e.Value.Count == 1)
 			{
-				spearkButton.Enabled = _speakerInitial;
+				speakerButton.Enabled = _speakerInitial;
 				speakerBar.Enabled = _speakerInitial && !_speakerStatus;
 			}
 			else
 			{
-				spearkButton.Enabled = false;
+				speakerButton.Enabled = false;
 				speakerBar.Enabled = false;
 			}
 		}
@@ -302,8 +302,8 @@ namespace VolumeControlPanel
 				// and restarts the one-minute retry.
 				_speakerInitial = false;
 				speakerBar.Enabled = false;
-				spearkButton.Enabled = false;
-				spearkButton.BackgroundImage = _speakerDisable;
+				speakerButton.Enabled = false;
+				speakerButton.BackgroundImage = _speakerDisable;
 				_reinitialTimer.Enabled = false;
 				_reinitialTimer.Enabled = true;
 			}
@@ -329,7 +329,7 @@ namespace VolumeControlPanel
 		} 
 		
 
-		private void SpearkButtonClick(object sender, EventArgs e)
+		private void SpeakerButtonClick(object sender, EventArgs e)
 		{
 			// The flag is flipped first, and then the device mute is set to match it.
 			_speakerStatus = !_speakerStatus;
@@ -338,12 +338,12 @@ namespace VolumeControlPanel
 				_speakerDevice.AudioEndpointVolume.Mute = _speakerStatus;
 				if (_speakerStatus)
 				{
-					spearkButton.BackgroundImage = _speakerDisable;
+					speakerButton.BackgroundImage = _speakerDisable;
 					speakerBar.Enabled = false;
 				}
 				else
 				{
-					spearkButton.BackgroundImage = _speakerEnable;
+					speakerButton.BackgroundImage = _speakerEnable;
 					speakerBar.Enabled = true;
 				}
 					
@@ -352,8 +352,8 @@ namespace VolumeControlPanel
 			{
 				_speakerInitial = false;
 				speakerBar.Enabled = false;
-				spearkButton.Enabled = false;
-				spearkButton.BackgroundImage = _speakerDisable;
+				speakerButton.Enabled = false;
+				speakerButton.BackgroundImage = _speakerDisable;
 				_reinitialTimer.Enabled = false;
 				_reinitialTimer.Enabled = true;
 			}

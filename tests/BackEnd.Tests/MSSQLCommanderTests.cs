@@ -9,7 +9,7 @@ using static BackEnd.Tests.SQLiteCommanderTests;
 namespace BackEnd.Tests
 {
     /// <summary>
-    /// Jobs 8-10: the SQL Server controller's checks that need no server, the process starter and the event log.
+    /// The SQL Server controller's checks that need no server, the process starter and the event log.
     /// </summary>
     public class MSSQLCommanderTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace BackEnd.Tests
 {
     /// <summary>
-    /// Jobs 5-7 on MariaDB, with the workers as a library caller uses them.
+    /// The MySQL path on MariaDB, with the workers as a library caller uses them.
     /// </summary>
     public class MySqlTests : IDisposable
     {

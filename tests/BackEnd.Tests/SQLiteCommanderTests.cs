@@ -10,7 +10,7 @@ using Xunit;
 namespace BackEnd.Tests
 {
     /// <summary>
-    /// Jobs 1-4: the SQLite event store through Commander, as a host calls it.
+    /// The SQLite event store through Commander, as a host calls it.
     /// </summary>
     public class SQLiteCommanderTests : IDisposable
     {

@@ -15,7 +15,7 @@ using Xunit;
 namespace Controls.Tests
 {
     /// <summary>
-    /// Jobs 11 and 12: Save and VolumeControl as a host joins them; user input is raised through the
+    /// Save and VolumeControl as a host joins them; user input is raised through the
     /// controls' own event methods, as Windows Forms does for a pointer.
     /// </summary>
     public class ControlTests
@@ -129,7 +129,7 @@ namespace Controls.Tests
         public void ButtonClicksToggleMuteAndTheirBars()
         {
             VolumeControl volume = Volume(0.5f, 0.5f);
-            var speakerButton = (Panel)Field(volume, "spearkButton");
+            var speakerButton = (Panel)Field(volume, "speakerButton");
             var micButton = (Panel)Field(volume, "micButton");
 
             Raise(speakerButton, "OnClick", EventArgs.Empty);
@@ -152,7 +152,7 @@ namespace Controls.Tests
         public void MutedAtStartKeepsTheMutedImageOnHover()
         {
             VolumeControl volume = Volume(0.5f, 0.5f, speakerMuted: true, micMuted: true);
-            var speakerButton = (Panel)Field(volume, "spearkButton");
+            var speakerButton = (Panel)Field(volume, "speakerButton");
             var micButton = (Panel)Field(volume, "micButton");
 
             Assert.False(((TrackBar)Field(volume, "speakerBar")).Enabled);
@@ -173,7 +173,7 @@ namespace Controls.Tests
         public void SpeakerIsEnabledOnlyWhenOneLayoutIsShown()
         {
             VolumeControl volume = Volume(0.5f, 0.5f);
-            var speakerButton = (Panel)Field(volume, "spearkButton");
+            var speakerButton = (Panel)Field(volume, "speakerButton");
             var layouts = new List<WindowLayout> { new WindowLayout(), new WindowLayout() };
 
             volume.LayoutChange(this, new EventArgs<List<WindowLayout>>(layouts));
