@@ -58,7 +58,7 @@ namespace DataResource
             }
         }
 
-        #region Flags
+        #region Dispose
 
         private bool _disposed;
 
@@ -199,7 +199,7 @@ namespace DataResource
         {
         }
 
-        private void ReadAvailibleDatabase()
+        private void ReadAvailableDatabase()
         {
             _databases.Clear();
 
@@ -285,9 +285,9 @@ namespace DataResource
             {
                 if (parameters != null)
                 {
-                    foreach (var paramater in parameters)
+                    foreach (var parameter in parameters)
                     {
-                        command.Parameters.Add(new SqlParameter(paramater.Key, paramater.Value));
+                        command.Parameters.Add(new SqlParameter(parameter.Key, parameter.Value));
                     }
                 }
                 command.CommandTimeout = CommandTimeout;
@@ -308,9 +308,9 @@ namespace DataResource
                 command.CommandTimeout = CommandTimeout;
                 if (parameters != null)
                 {
-                    foreach (var paramater in parameters)
+                    foreach (var parameter in parameters)
                     {
-                        command.Parameters.Add(new SqlParameter(paramater.Key, paramater.Value));
+                        command.Parameters.Add(new SqlParameter(parameter.Key, parameter.Value));
                     }
                 }
 
@@ -337,9 +337,9 @@ namespace DataResource
             {
                 if (parameters != null)
                 {
-                    foreach (var paramater in parameters)
+                    foreach (var parameter in parameters)
                     {
-                        command.Parameters.Add(new MySqlParameter(paramater.Key, paramater.Value));
+                        command.Parameters.Add(new MySqlParameter(parameter.Key, parameter.Value));
                     }
                 }
                 command.CommandTimeout = CommandTimeout;
@@ -362,9 +362,9 @@ namespace DataResource
                 command.CommandTimeout = CommandTimeout;
                 if (parameters != null)
                 {
-                    foreach (var paramater in parameters)
+                    foreach (var parameter in parameters)
                     {
-                        command.Parameters.Add(new MySqlParameter(paramater.Key, paramater.Value));
+                        command.Parameters.Add(new MySqlParameter(parameter.Key, parameter.Value));
                     }
                 }
 
@@ -383,7 +383,7 @@ namespace DataResource
 
         #endregion
 
-        #region SQLit Operation
+        #region SQLite Operation
 
         private void ExcuteSQLite(string sql, Dictionary<string, string> parameters = null)
         {
@@ -393,9 +393,9 @@ namespace DataResource
                 var queryCommand = connection.CreateCommand();
                 if (parameters != null)
                 {
-                    foreach (var paramater in parameters)
+                    foreach (var parameter in parameters)
                     {
-                        queryCommand.Parameters.Add(new SQLiteParameter(paramater.Key, paramater.Value));
+                        queryCommand.Parameters.Add(new SQLiteParameter(parameter.Key, parameter.Value));
                     }
                 }
                 queryCommand.CommandText = sql;
@@ -413,9 +413,9 @@ namespace DataResource
                 var queryCommand = connection.CreateCommand();
                 if (parameters != null)
                 {
-                    foreach (var paramater in parameters)
+                    foreach (var parameter in parameters)
                     {
-                        queryCommand.Parameters.Add(new SQLiteParameter(paramater.Key, paramater.Value));
+                        queryCommand.Parameters.Add(new SQLiteParameter(parameter.Key, parameter.Value));
                     }
                 }
                 queryCommand.CommandText = sql;
@@ -445,7 +445,7 @@ namespace DataResource
         private DataTable QueryByDuration(string sql, double startUtcTime, double endUtcTime,
             string[] tables, Dictionary<string, string> parameters = null, string orderBy = null, string groupBy = null, string columns = null)
         {
-            ReadAvailibleDatabase();
+            ReadAvailableDatabase();
             var result = new DataTable();
             var startTime = ConvertIntDatetime((ulong)startUtcTime);
             var endTime = ConvertIntDatetime((ulong)endUtcTime);
@@ -527,7 +527,7 @@ namespace DataResource
           double startUtcTime, double endUtcTime, string[] tables, Dictionary<string, string> parameters = null, string columns = "*", string totalColumns = null)
 
         {
-            ReadAvailibleDatabase();
+            ReadAvailableDatabase();
             var result = new SearchResultWithTotal { Records = new DataTable() };
             var startTime = ConvertIntDatetime((ulong)startUtcTime);
             var endTime = ConvertIntDatetime((ulong)endUtcTime);
